@@ -546,11 +546,10 @@ namespace Lorveto._6.BasicClass
             {
                 if (SystemLogFileName == "" || SystemLogFileName == null)
                 {
-                    // The name is built from the current culture's short date with spaces removed.
+                    // The name is the date as yyyy-MM-dd under any culture, so it holds no '/'.
                     // Because it is cached, a long-running process keeps the first day's name
-                    // after midnight. Date separators such as '/' pass through into the file name
-                    // unchanged.
-                    SystemLogFileName = System.DateTime.Now.ToShortDateString().Replace(" ", "").Trim() + ".Log";
+                    // after midnight.
+                    SystemLogFileName = System.DateTime.Now.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) + ".Log";
                 }
                 return SystemLogFileName;
             }

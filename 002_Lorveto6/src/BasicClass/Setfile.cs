@@ -1,6 +1,6 @@
 using SolveVia;
 
-namespace Lorveto._6.BasicClass
+namespace SolveVia
 {
     /// <summary>
     /// Reads and writes named values in the settings file "Setfile.REB"; the static helpers use the
