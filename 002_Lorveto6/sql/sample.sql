@@ -1,5 +1,6 @@
 -- Sample data: users, offices, items, item groups, rules, pinyin index, disease codes, a unit,
--- a package and one finished visit (examinee 1, visit 1).
+-- a package and one visit (examinee 1, visit 1) whose 内科 is done and whose lab number B9 has
+-- its results in the LIS.
 insert into _user (_loginname, _pwd, _Username, _office, _qx) values ('admin', '123', N'张医生', N'内科|外科|检验科|', 'all')
 insert into _user (_loginname, _pwd, _Username, _office, _qx) values ('waike', '456', N'王医生', N'外科|', 'input')
 insert into _office (_office_id, _office_name, _print_order) values (1, N'内科', 3)
@@ -30,8 +31,10 @@ insert into _rule_new (_xmname, _suanfa, _jieguo1, _jieguo2, _bingzhong, _jielun
 insert into _rule_new (_xmname, _suanfa, _jieguo1, _jieguo2, _bingzhong, _jielun) values (N'白细胞', N'大于', '10', '', '', N'|结果名称||结果||单位|，|异常标志|，参考值|参考值|')
 insert into _moban (Mobanoffice, MobanCOunt) values (N'内科', N'心肺未见异常')
 insert into _sufferer_info (_myid, _date, _times, _name, _age_year, _YB_card, _ID_card, _address, _tel, _Admin, _Sex, _PHOTO_PATH, _PYJM) values (1, '2026-12-01 08:00:00', 1, N'李四', 1980, '', '', '', '', '', N'男', '', 'LS')
-insert into _sufferer_times (_Myid, _Sufferer_ID, _name, _itemCountID, _itemCountname, _unitGroupID, _unitID, _pay, _ISyuyue, _DR_dengji, _ISmarriage, _time_input, _sex, _age, _unitname, _PYJM, _IScomplete, _jielun) values (1, 1, N'李四', '1|', '', 0, 1, '0', 0, '', N'已婚', '2026-12-01 08:00:00', N'男', '1980', N'示例公司', 'LS', 1, N'血压偏高
+insert into _sufferer_times (_Myid, _Sufferer_ID, _name, _itemCountID, _itemCountname, _unitGroupID, _unitID, _pay, _ISyuyue, _DR_dengji, _ISmarriage, _time_input, _sex, _age, _unitname, _PYJM, _IScomplete, _jielun) values (1, 1, N'李四', '1|3|', '', 0, 1, '0', 0, '', N'已婚', '2026-12-01 08:00:00', N'男', '1980', N'示例公司', 'LS', 0, N'血压偏高
 建议低盐饮食')
 insert into _result_office (_officeID, _officename, _userid, _username, _itemCount, _ok, _verdict, _date, _doctor, _entity) values (1, N'内科', 1, N'李四', '1|', 1, N'血压偏高', '2026-12-01 09:00:00', N'张医生', N'高血压|')
 insert into _result_item (_itemname, _itemId, _username, _userid, _value_unit, _result, _abnormity, _reference, _sample, _officename, _officeid) values (N'血压', 101, N'李四', 1, 'mmHg', N'偏高', '-', '-', N'测量', N'内科', 1)
 insert into _result_item (_itemname, _itemId, _username, _userid, _value_unit, _result, _abnormity, _reference, _sample, _officename, _officeid) values (N'心率', 102, N'李四', 1, N'次/分', '72', '-', '-', N'测量', N'内科', 1)
+insert into _result_office (_officeID, _officename, _userid, _username, _itemCount) values (3, N'检验科', 1, N'李四', 'B9|')
+insert into LIS_TJ_NUM (_LISNUM, _TJNUM, _XMname, _age, _Sex, _unit, _name, _sufferer_ID, _print_order) values ('B9', 3, N'血常规', '46', N'男', N'示例公司', N'李四', 1, 3)

@@ -3,7 +3,7 @@
 create table tb_equipment (f_equipment_id nvarchar(20) primary key, f_name nvarchar(50))
 create table tb_xmb (xmdm nvarchar(20) primary key, xmmc nvarchar(50), F_EQUIPMENT_ID nvarchar(20), xmshrm nvarchar(20))
 create table TB_SPECIAL_NUMBER (F_SPECIAL_NUMBER nvarchar(20), F_FLAG int, F_DATETIME nvarchar(30), F_EQUIPMENT_ID nvarchar(20), f_patient_name nvarchar(50), f_formal_id nvarchar(50), f_employee_id nvarchar(20))
-create table tb_special_patient_name (f_special_number nvarchar(20), f_patient_name nvarchar(50), f_flag int, F_EQUIPMENT_ID nvarchar(20), f_gender nvarchar(2), f_birthday nvarchar(20))
+create table tb_special_patient_name (f_special_number nvarchar(20), f_patient_name nvarchar(50) not null, f_flag int, F_EQUIPMENT_ID nvarchar(20), f_gender nvarchar(2), f_birthday nvarchar(20))
 go
 create view 项目和设备 as select xmdm as 项目代码, F_EQUIPMENT_ID as 设备代码 from tb_xmb
 go

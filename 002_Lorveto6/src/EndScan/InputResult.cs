@@ -636,7 +636,7 @@ namespace Lorveto._6.EndScan
         {
             // Enter adds the highlighted suggestion, as a double-click does, and then hides the
             // list.
-            if (e.KeyCode.ToString().ToUpper() == "RETURN")
+            if (e.KeyCode == Keys.Return)
             {
                 string str = listBox1.Text.Trim();
                 ListViewItem LLL = new ListViewItem();
