@@ -4,13 +4,14 @@
 set -u
 cd "$(dirname "$0")"
 missing=""
-for p in mono-devel libmono-system-windows-forms4.0-cil libmono-system-data4.0-cil xvfb xauth gcc; do
+for p in mono-devel mono-csharp-shell libmono-system-windows-forms4.0-cil libmono-system-data4.0-cil xvfb xauth gcc; do
   dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
 done
 if [ -n "$missing" ]; then
   apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y $missing || exit 1
 fi
 dotnet build Lorveto.sln || exit 1
+csharp stubs/registry/cpu.cs || exit 1
 
 bash stubs/SqlServer/start.sh 14330 > stubs/SqlServer/server.log 2>&1 &
 server=$!

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using SolveVia;
 using Xunit;
 
@@ -76,6 +77,31 @@ namespace Lorveto.Tests
         public void MD5_IsSixteenHexCharacters()
         {
             Assert.Equal("AC59075B964B0715", Safe.MD5("123"));
+        }
+
+        static long MemInfoMB(string name)
+        {
+            long kb = long.Parse(File.ReadAllLines("/proc/meminfo").First(l => l.StartsWith(name + ":")).Split(' ').Where(p => p.Length > 0).ElementAt(1));
+            return Math.Min(kb * 1024, 0xFFFFFFFFL) / 1024 / 1024;
+        }
+
+        [Fact]
+        public void SystemInfo_ReadsThisMachine()
+        {
+            string cpuinfo = File.ReadAllText("/proc/cpuinfo");
+            string model = cpuinfo.Split('\n').FirstOrDefault(l => l.StartsWith("model name"));
+            if (model != null) Assert.Equal(model.Split(':')[1].Trim(), SystemInfo.GetCPUName());
+            string mhz = cpuinfo.Split('\n').FirstOrDefault(l => l.StartsWith("cpu MHz"));
+            if (mhz != null) Assert.Equal((int)Math.Round(double.Parse(mhz.Split(':')[1], System.Globalization.CultureInfo.InvariantCulture)), SystemInfo.GetCPUFrequency());
+            DriveInfo root = new DriveInfo("/");
+            Assert.Equal(root.TotalSize / 1024 / 1024, SystemInfo.GetDiskSize("C"));
+            Assert.InRange(SystemInfo.GetFreeDiskSpace("C"), root.TotalFreeSpace / 1024 / 1024 - 100, root.TotalFreeSpace / 1024 / 1024 + 100);
+            string[] memory = SystemInfo.GetMemoryStatus().Split('|');
+            Assert.Equal(MemInfoMB("MemTotal"), long.Parse(memory[0]));
+            Assert.InRange(long.Parse(memory[1]), MemInfoMB("MemAvailable") - 200, MemInfoMB("MemAvailable") + 200);
+            double press = Math.Round(MemInfoMB("MemAvailable") * 100.0 / MemInfoMB("MemTotal"), 2);
+            Assert.InRange(SystemInfo.GetMemoryPress(), press - 2, press + 2);
+            Assert.Matches("^[0-9A-F]{16}$", Safe.GetCpuID());
         }
     }
 }
