@@ -535,31 +535,21 @@ namespace SqlServerStandIn
             return bytes != null ? Encoding.UTF8.GetString(bytes) : Convert.ToString(v, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>An output parameter's value, as the type that the caller declared (int, bit, float, else text).</summary>
         void ReturnValue(int ordinal, Parameter p, object value)
         {
-            MemoryStream token = new MemoryStream();
-            token.Write(BitConverter.GetBytes((ushort)ordinal), 0, 2);
-            byte[] name = BVarChar(p.Name);
-            token.Write(name, 0, name.Length);
-            token.WriteByte(1);
-            token.Write(BitConverter.GetBytes(0), 0, Tds72 ? 4 : 2);
-            token.Write(BitConverter.GetBytes((ushort)0x0009), 0, 2);
-            MemoryStream saved = output;
-            output = token;
-            Kind kind;
-            if (p.Type == 0x26) kind = p.Size == 8 ? Kind.BigInt : Kind.Int;
-            else if (p.Type == 0x68) kind = Kind.Bit;
-            else if (p.Type == 0x6D) kind = Kind.Float;
-            else kind = Kind.Text;
-            if (p.Type == 0x26 && p.Size != 4 && p.Size != 8) kind = Kind.Int;
-            byte[] info = TypeInfo(kind);
-            token.Write(info, 0, info.Length);
-            if (value != null && kind != Kind.Text) value = Convert.ToInt64(value is double ? Math.Round((double)value) : value, CultureInfo.InvariantCulture);
-            if (value != null && kind == Kind.Float) value = Convert.ToDouble(value);
-            WriteValue(kind, value);
-            output = saved;
+            Kind kind = p.Type == 0x26 ? (p.Size == 8 ? Kind.BigInt : Kind.Int) : p.Type == 0x68 ? Kind.Bit : p.Type == 0x6D ? Kind.Float : Kind.Text;
+            if (value != null && (kind == Kind.Int || kind == Kind.BigInt || kind == Kind.Bit)) value = Convert.ToInt64(value, CultureInfo.InvariantCulture);
             output.WriteByte(0xAC);
-            token.WriteTo(output);
+            output.Write(BitConverter.GetBytes((ushort)ordinal), 0, 2);
+            byte[] name = BVarChar(p.Name);
+            output.Write(name, 0, name.Length);
+            output.WriteByte(1);                                               // status: output parameter
+            output.Write(BitConverter.GetBytes(0), 0, Tds72 ? 4 : 2);          // user type
+            output.Write(BitConverter.GetBytes((ushort)0x0009), 0, 2);         // flags
+            byte[] info = TypeInfo(kind);
+            output.Write(info, 0, info.Length);
+            WriteValue(kind, value);
         }
 
         // ---------- tokens ----------
