@@ -196,13 +196,8 @@ namespace SqlServerStandIn
                 }
                 if (c == '\'')
                 {
-                    int end = i + 1;
-                    while (end < batch.Length)
-                    {
-                        if (batch[end] == '\'' && (end + 1 >= batch.Length || batch[end + 1] != '\'')) break;
-                        end += batch[end] == '\'' ? 2 : 1;
-                    }
-                    current.Append(batch, i, Math.Min(end + 1, batch.Length) - i);
+                    int end = LiteralEnd(batch, i);
+                    current.Append(batch, i, end - i + 1);
                     i = end;
                     continue;
                 }
@@ -221,6 +216,18 @@ namespace SqlServerStandIn
             return parts;
         }
 
+        /// <summary>The index of the quote that closes the literal opened at start ('' stays inside), else the last index.</summary>
+        static int LiteralEnd(string text, int start)
+        {
+            int end = start + 1;
+            while (end < text.Length)
+            {
+                if (text[end] == '\'' && (end + 1 >= text.Length || text[end + 1] != '\'')) return end;
+                end += text[end] == '\'' ? 2 : 1;
+            }
+            return text.Length - 1;
+        }
+
         static bool StartsStatement(string text, int at)
         {
             Match word = Regex.Match(text.Substring(at), @"^\s*([A-Za-z]+)");
@@ -236,9 +243,7 @@ namespace SqlServerStandIn
             {
                 if (sql[i] == '\'')
                 {
-                    int end = sql.IndexOf('\'', i + 1);
-                    while (end > 0 && end + 1 < sql.Length && sql[end + 1] == '\'') end = sql.IndexOf('\'', end + 2);
-                    if (end < 0) end = sql.Length - 1;
+                    int end = LiteralEnd(sql, i);
                     plain.Append(sql, i, end - i + 1);
                     i = end;
                 }
