@@ -105,25 +105,21 @@ namespace SqlServerStandIn
 
         byte[] Read(out byte type, out byte status)
         {
+            // the message's type and status (reset flags) are those of its first packet
             MemoryStream message = new MemoryStream();
             type = 0;
             status = 0;
-            byte first = 0;
-            while (true)
+            for (bool first = true; ; first = false)
             {
                 byte[] header = ReadExactly(8);
                 if (header == null) return null;
-                if (message.Length == 0) first = header[1];
-                type = header[0];
-                status = header[1];
+                if (first) { type = header[0]; status = header[1]; }
                 int length = (header[2] << 8) | header[3];
                 byte[] body = ReadExactly(length - 8);
                 if (body == null) return null;
                 message.Write(body, 0, body.Length);
-                if ((status & 0x01) != 0) break;
+                if ((header[1] & 0x01) != 0) return message.ToArray();
             }
-            status = first;
-            return message.ToArray();
         }
 
         byte[] ReadExactly(int count)
@@ -239,7 +235,6 @@ namespace SqlServerStandIn
         {
             public string Name;
             public bool Output;
-            public byte[] TypeInfo;
             public byte Type;
             public int Size;
             public object Value;
@@ -323,7 +318,6 @@ namespace SqlServerStandIn
                 case 0x3B: p.Value = (double)BitConverter.ToSingle(m, at); at += 4; break;    // real
                 case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x24: case 0x6E:            // intn, bitn, floatn, datetimen, guid, moneyn
                     p.Size = m[at++];
-                    p.TypeInfo = Slice(m, typeStart, at);
                     p.Value = Fixed(p.Type, m, at, m[at]);
                     at += 1 + m[at];
                     break;
@@ -344,7 +338,6 @@ namespace SqlServerStandIn
                     at += 2;
                     bool text = p.Type != 0xA5 && p.Type != 0xAD;
                     if (text) at += 5;
-                    p.TypeInfo = Slice(m, typeStart, at);
                     byte[] data = p.Size == 0xFFFF ? ReadPlp(m, ref at) : ReadShort(m, ref at);
                     if (data != null)
                     {
