@@ -5,7 +5,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
-using CrystalDecisions.ReportSource;
 
 namespace CrystalDecisions.Windows.Forms
 {
@@ -33,22 +32,14 @@ namespace CrystalDecisions.Windows.Forms
             set
             {
                 reportSource = value;
-                page.Text = Report == null ? "" : Report.ToText();
-            }
-        }
-
-        ReportDocument Report
-        {
-            get
-            {
-                ICachedReport cached = reportSource as ICachedReport;
-                return cached != null ? cached.CreateReport() : reportSource as ReportDocument;
+                ReportDocument report = value as ReportDocument;
+                page.Text = report == null ? "" : report.ToText();
             }
         }
 
         public void PrintReport()
         {
-            ReportDocument report = Report;
+            ReportDocument report = (ReportDocument)reportSource;
             page.Text = report.ToText();
             string name = Path.GetFileNameWithoutExtension(report.ResourceName ?? report.GetType().Name) + ".txt";
             File.WriteAllText(Path.Combine(Environment.CurrentDirectory, name), page.Text);

@@ -77,8 +77,6 @@ namespace System.Management
 
         internal ManagementObjectCollection(List<ManagementObject> items) { this.items = items; }
 
-        public int Count { get { return items.Count; } }
-
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 
