@@ -21,7 +21,6 @@ namespace CrystalDecisions.CrystalReports.Engine
 
     public class Section
     {
-        public int Index { get; internal set; }
     }
 
     public class ReportObjects
@@ -57,7 +56,7 @@ namespace CrystalDecisions.CrystalReports.Engine
                 Section found;
                 if (!items.TryGetValue(index, out found))
                 {
-                    found = new Section { Index = index };
+                    found = new Section();
                     items[index] = found;
                 }
                 return found;
