@@ -65,7 +65,6 @@ internal class AlrolixASE
            IV = "IV_PLACEHOLDER16";
            byte[] _Key = Encoding.UTF8.GetBytes(Key);
            byte[] _IV = Encoding.UTF8.GetBytes(IV);
-           byte[] encryptBytes = Convert.FromBase64String(encryptStr);
            string str;
 
            str = null;
@@ -73,6 +72,7 @@ internal class AlrolixASE
 
         try
             {
+                byte[] encryptBytes = Convert.FromBase64String(encryptStr);
                 //把数据写到内存里
                 using (MemoryStream ms = new MemoryStream())
                 {

@@ -27,6 +27,11 @@ namespace Lorveto.Tests
             string stored = File.ReadAllText(Here("Test.REB"));
             Assert.StartsWith("Name\t", stored);
             Assert.DoesNotContain("新值", stored);
+
+            // a line without a tab is passed over, and a value that is not the cipher's text reads as "false"
+            File.AppendAllText(Here("Test.REB"), "没有制表符的一行\r\nBroken\t不是密文\r\n");
+            Assert.Equal("新值", TXT_Setting.ReadSetting("Test.REB", "Name"));
+            Assert.Equal("false", TXT_Setting.ReadSetting("Test.REB", "Broken"));
         }
 
         [Fact]
@@ -82,7 +87,7 @@ namespace Lorveto.Tests
         static long MemInfoMB(string name)
         {
             long kb = long.Parse(File.ReadAllLines("/proc/meminfo").First(l => l.StartsWith(name + ":")).Split(' ').Where(p => p.Length > 0).ElementAt(1));
-            return Math.Min(kb * 1024, 0xFFFFFFFFL) / 1024 / 1024;
+            return kb / 1024;
         }
 
         [Fact]

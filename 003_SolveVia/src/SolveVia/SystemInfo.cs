@@ -9,17 +9,18 @@ namespace SolveVia
     public class SystemInfo
     {
         [DllImport("kernel32")]
-        public static extern void GlobalMemoryStatus(ref MEMORY_INFO meminfo);
+        public static extern void GlobalMemoryStatusEx(ref MEMORY_INFO meminfo);
         public struct MEMORY_INFO
         {
             public uint dwLength;
             public uint dwMemoryLoad;
-            public uint dwTotalPhys;
-            public uint dwAvailPhys;
-            public uint dwTotalPageFile;
-            public uint dwAvailPageFile;
-            public uint dwTotalVirtual;
-            public uint dwAvailVirtual;
+            public ulong dwTotalPhys;
+            public ulong dwAvailPhys;
+            public ulong dwTotalPageFile;
+            public ulong dwAvailPageFile;
+            public ulong dwTotalVirtual;
+            public ulong dwAvailVirtual;
+            public ulong dwAvailExtendedVirtual;
         }
         /// <summary>
         /// 获取中央处理器频率
@@ -61,7 +62,8 @@ namespace SolveVia
         public static string GetMemoryStatus()
         {
             MEMORY_INFO meminfo = new MEMORY_INFO();
-            GlobalMemoryStatus(ref meminfo);
+            meminfo.dwLength = (uint)Marshal.SizeOf(meminfo);
+            GlobalMemoryStatusEx(ref meminfo);
             long MemorySize;
             long MemoryLeft;
             MemorySize = Convert.ToInt64(meminfo.dwTotalPhys.ToString()) / 1024 / 1024;
@@ -74,7 +76,8 @@ namespace SolveVia
         public static double GetMemoryPress()
         {
             MEMORY_INFO meminfo = new MEMORY_INFO();
-            GlobalMemoryStatus(ref meminfo);
+            meminfo.dwLength = (uint)Marshal.SizeOf(meminfo);
+            GlobalMemoryStatusEx(ref meminfo);
             long MemorySize;
             long MemoryLeft;
             MemorySize = Convert.ToInt64(meminfo.dwTotalPhys.ToString()) / 1024 / 1024;

@@ -23,12 +23,14 @@ namespace SolveVia
             try
             {
  
-               FileStream fs = new FileStream(FullFilepath, FileMode.Append);
-               StreamWriter sw = new StreamWriter(fs);
-               sw.Write(Count);
-               sw.Flush();
-               sw.Close();
-               fs.Close();
+               using (FileStream fs = new FileStream(FullFilepath, FileMode.Append))
+               {
+                   StreamWriter sw = new StreamWriter(fs);
+                   sw.Write(Count);
+                   sw.Flush();
+                   sw.Close();
+                   fs.Close();
+               }
                
             }
             catch
@@ -51,12 +53,14 @@ namespace SolveVia
             
             try
             {
-                    FileStream fs = new FileStream(_path, FileMode.Create);
-                    StreamWriter sw = new StreamWriter(fs);
-                    sw.Write(_Count);
-                    sw.Flush();
-                    sw.Close();
-                    fs.Close();
+                    using (FileStream fs = new FileStream(_path, FileMode.Create))
+                    {
+                        StreamWriter sw = new StreamWriter(fs);
+                        sw.Write(_Count);
+                        sw.Flush();
+                        sw.Close();
+                        fs.Close();
+                    }
                 
             }
             catch
@@ -75,9 +79,11 @@ namespace SolveVia
             {
                 if (File.Exists(_path))
                 {
-                    StreamReader sr = new StreamReader(_path);
-                    back = sr.ReadToEnd();
-                    sr.Close();
+                    using (StreamReader sr = new StreamReader(_path))
+                    {
+                        back = sr.ReadToEnd();
+                        sr.Close();
+                    }
                 }
                 else
                 {

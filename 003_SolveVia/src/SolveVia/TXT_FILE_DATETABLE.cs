@@ -48,7 +48,7 @@ namespace SolveVia
                 DT.Columns.Add("Set_Value", typeof(string));
                 for(int i=0;i<=split.Length-1;i++)
                 {
-                    if (split[i].Trim().Length != 0 && split[i].Substring(0, 1) != "**")
+                    if (split[i].Trim().Length != 0 && !split[i].Trim().StartsWith("**") && split[i].IndexOf('\t') >= 0)
                     {
                     DataRow dr = DT.NewRow();
                     int Fenge = split[i].IndexOf('\t');

@@ -38,6 +38,9 @@ namespace SolveVia
             {
                 string sz_ini_path = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
                 sz_ini_path = sz_ini_path + settingname;
+                // A settings file that is there but can't be read is left as it is, not overwritten
+                // with this one setting.
+                if (TXT_FILE.readTXT(sz_ini_path) == "FALSE") return;
                 DataTable DT = new DataTable();
                 DT = TXT_FILE_DATETABLE.Read_TXTtoDatatable(sz_ini_path);
                 bool IsHave = false;
