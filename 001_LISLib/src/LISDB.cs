@@ -205,6 +205,11 @@ namespace LISLib
 
             DataTable dt = new DataTable();
             dt = LISDB.GET_Datatable_LIS(sql);
+            // The query helper gives null when the LIS database can't be read.
+            if (dt == null)
+            {
+                return "ERRORMESSAGE:读取LIS标本号失败";
+            }
             // When no "B" number exists yet, nothing is inserted and an empty string is returned.
             if (dt.Rows.Count > 0)
             {
@@ -220,6 +225,10 @@ namespace LISLib
                 // Any "|" characters are removed from the item code before looking up its
                 // instrument.
                 _dtXMSB = LISDB.GET_Datatable_LIS(sql, new SqlParameter[] { new SqlParameter("@xmdm", _xmid.Replace("|", "")) });
+                if (_dtXMSB == null || _dtXMSB.Rows.Count == 0)
+                {
+                    return "ERRORMESSAGE:读取不到LIS项目" + _xmid.Replace("|", "") + "的仪器";
+                }
                 // Only the first instrument row found for the item is used.
                 string _sbdm = _dtXMSB.Rows[0][0].ToString().Trim();
                 string _date = System.DateTime.Now.ToString();
@@ -234,8 +243,8 @@ namespace LISLib
                     _sex = "F";
                 }
                 // Both inserts go in one batch inside a single transaction, so they share the same
-                // number, instrument and name.
-                sql = "Begin Transaction\n";
+                // number, instrument and name; with XACT_ABORT an error in either rolls both back.
+                sql = "Set XACT_ABORT ON\nBegin Transaction\n";
                 sql += " insert into TB_SPECIAL_NUMBER (F_SPECIAL_NUMBER,F_FLAG,F_DATETIME,F_EQUIPMENT_ID,f_patient_name,f_formal_id,f_employee_id)";
                 sql += " values(@num,0,@date,@sbdm,@name,@xmid,@doctorid)";
                 sql += " \n";

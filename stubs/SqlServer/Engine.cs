@@ -26,6 +26,8 @@ namespace SqlServerStandIn
 
         readonly SqliteConnection db;
         SqliteTransaction tx;
+        /// <summary>SET XACT_ABORT: off on a new or reset connection.</summary>
+        public bool XactAbort;
 
         public Engine(string file, bool create)
         {
@@ -69,8 +71,9 @@ namespace SqlServerStandIn
 
         /// <summary>
         /// Runs a batch statement by statement, adding each result to results; the variables hold
-        /// the parameters and take what select @x = ... assigns. On an error an open transaction
-        /// is rolled back and the error is thrown.
+        /// the parameters and take what select @x = ... assigns. A constraint error ends only its
+        /// statement, as in SQL Server, and is thrown when the batch is done; with XACT_ABORT on,
+        /// and on any other error, an open transaction is rolled back and the error is thrown.
         /// </summary>
         public void Execute(string batch, Dictionary<string, object> vars, List<Result> results)
         {
@@ -84,10 +87,19 @@ namespace SqlServerStandIn
                     results.Add(new Result());
                     return;
                 }
+                SqliteException failed = null;
                 foreach (string statement in Split(batch))
                 {
-                    results.Add(Statement(statement, vars));
+                    try
+                    {
+                        results.Add(Statement(statement, vars));
+                    }
+                    catch (SqliteException e) when (e.SqliteErrorCode == 19 && !XactAbort)
+                    {
+                        failed = failed ?? e;
+                    }
                 }
+                if (failed != null) throw failed;
             }
             catch
             {
@@ -130,6 +142,8 @@ namespace SqlServerStandIn
             }
             if (head.StartsWith("set ") || head.StartsWith("go"))
             {
+                Match xactAbort = Regex.Match(head, @"^set\s+xact_abort\s+(on|off)\b");
+                if (xactAbort.Success) XactAbort = xactAbort.Groups[1].Value == "on";
                 return new Result();
             }
             return Run(sql, vars);

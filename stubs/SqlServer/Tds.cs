@@ -79,6 +79,7 @@ namespace SqlServerStandIn
                     if ((status & 0x18) != 0 && engine != null)
                     {
                         engine.Rollback();
+                        engine.XactAbort = false;
                         EnvChange(18, new byte[] { 0 }, new byte[] { 0 });
                     }
                     switch (type)

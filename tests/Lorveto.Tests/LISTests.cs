@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using LISLib;
 using Xunit;
 
@@ -42,6 +43,21 @@ namespace Lorveto.Tests
             Assert.StartsWith("ERRORMESSAGE:", failed);
             Assert.Contains("f_patient_name", failed);
             Assert.Equal(before, LastNumber());
+
+            // an item with no instrument, and a LIS that does not answer, come back as errors too
+            Assert.StartsWith("ERRORMESSAGE:", LISDB.Out_TJ_num("冯标本", "NOPE", "17", "男", "40"));
+            Assert.Equal(before, LastNumber());
+            FieldInfo connection = typeof(LISDB).GetField("_ConnectionString", BindingFlags.NonPublic | BindingFlags.Static);
+            string saved = LISDB.Connectionstring;
+            connection.SetValue(null, "Server=127.0.0.1,1;uid=sa;pwd=sa;database=LIS;Connect Timeout=1;");
+            try
+            {
+                Assert.StartsWith("ERRORMESSAGE:", LISDB.Out_TJ_num("冯标本", "XCG", "17", "男", "40"));
+            }
+            finally
+            {
+                connection.SetValue(null, saved);
+            }
         }
 
         [Fact]
