@@ -26,7 +26,7 @@ namespace Lorveto._6
                 case "InputSufferer":
                     string suffererID = DB.SufererNewID();
                     string timesID = DB.Times_num();
-                    new Register.InputSufferer("1", suffererID, args[3], "", args[5], "", "", "", "", "", args[6], "", "0", "0", "0", "0", "0", "",
+                    new Register.InputSufferer("1", suffererID, args[3], "", args[5], "", "", "", "", "", args[6], "", "0", "0", "0", "0", BasicVar.P_LoginUsername, "",
                         args[4], "", timesID, "", DB_Action.Get_PYM_Longcher(args[3])).Thread123();
                     new Register.PrintGuidelines(suffererID, args[3], args[4], (DateTime.Now.Year - Convert.ToInt32(args[5])).ToString(), timesID, "", "").ShowDialog();
                     break;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
@@ -33,6 +34,7 @@ namespace Lorveto.Tests
             string visitId = visit["_Myid"].ToString();
             Assert.Equal("1|2|3|", visit["_itemCountID"]);
             Assert.Equal("1990", visit["_age"].ToString());
+            Assert.Equal("张医生", visit["_DR_dengji"]);
             Assert.Equal(1, Db.Query(Db.Main, "select * from _sufferer_info where _myid=@p0 and _PYJM='???'", visit["_Sufferer_ID"]).Rows.Count);
             DataTable offices = Db.Query(Db.Main, "select _officename,_itemCount from _result_office where _userid=@p0 order by _officeID", visitId);
             Assert.Equal(new object[] { "内科", "1|" }, offices.Rows[0].ItemArray);
@@ -50,6 +52,23 @@ namespace Lorveto.Tests
             Assert.Contains(labNumber + "\t血常规", sheet);
             Assert.DoesNotContain("内科常规", sheet);
             Assert.Equal(sheet, File.ReadAllText("Guidelines.txt"));
+        }
+
+        [Fact]
+        public void Register_AVisitThatIsNotSavedGetsNoOfficesOrLabNumbers()
+        {
+            DB.ISHaveSystemUser("admin", "123");
+            DB_Action.OfficeList = null;
+            string timesID = DB.Times_num();
+            // examinee 1 is there already, so a first visit under that id fails on the key
+            List<string> alerts = Ui.Run(() => new Lorveto._6.Register.InputSufferer("1", "1", "钱重号", "", "1990", "", "", "", "", "", "1|3|", "",
+                "0", "0", "0", "0", "张医生", "", "男", "", timesID, "", "QCH").Thread123());
+
+            Assert.StartsWith("数据发生错误:", Assert.Single(alerts));
+            Assert.Equal(0, Db.Query(Db.Main, "select * from _sufferer_times where _Myid=@p0", timesID).Rows.Count);
+            Assert.Equal(0, Db.Query(Db.Main, "select * from _result_office where _userid=@p0", timesID).Rows.Count);
+            Assert.Equal(0, Db.Query(Db.Main, "select * from LIS_TJ_NUM where _sufferer_ID=@p0", timesID).Rows.Count);
+            Assert.Equal(0, Db.Query(Db.Lis, "select * from TB_SPECIAL_NUMBER where f_patient_name=@p0", "钱重号").Rows.Count);
         }
 
         [Fact]

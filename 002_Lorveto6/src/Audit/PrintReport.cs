@@ -190,12 +190,11 @@ namespace Lorveto._6.Audit
         private void button1_Click(object sender, EventArgs e)
         {
             
-            // The order matters: print first, then release the viewer and report, then record the
-            // print. The visit is marked printed and finished even though the viewer's print call
-            // starts only a print dialog or job, without any printed result being returned.
+            // The form stays open, so the viewer and report are kept for another print; the print
+            // and close button releases them. The visit is marked printed and finished even though
+            // the viewer's print call starts only a print dialog or job, without any printed
+            // result being returned.
             crystalReportViewer1.PrintReport();
-            crystalReportViewer1.Dispose();
-            PrintReport1.Dispose();
             Upprint(_itemsID);
         }
 

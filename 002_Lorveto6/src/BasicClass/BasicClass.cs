@@ -95,14 +95,16 @@ namespace Lorveto._6.BasicClass
             string returned = "ok";
             try
             {
-                SqlConnection myConnection = new SqlConnection();
-                myConnection.ConnectionString = BasicVar.P_DatabaseConnectionString;
-                myConnection.Open();
-                SqlCommand myCommand = new SqlCommand();
-                myCommand.CommandText = sql;
-                myCommand.Connection = myConnection;
-                myCommand.ExecuteNonQuery();
-                myConnection.Close();
+                using (SqlConnection myConnection = new SqlConnection())
+                {
+                    myConnection.ConnectionString = BasicVar.P_DatabaseConnectionString;
+                    myConnection.Open();
+                    SqlCommand myCommand = new SqlCommand();
+                    myCommand.CommandText = sql;
+                    myCommand.Connection = myConnection;
+                    myCommand.ExecuteNonQuery();
+                    myConnection.Close();
+                }
             }
             catch (SqlException e)
             {
@@ -118,22 +120,24 @@ namespace Lorveto._6.BasicClass
         public static string SufererNewID()
         {
             //存储过程返回新的受检者ID号
-            SqlConnection myConnection = new SqlConnection();
-            myConnection.ConnectionString = BasicVar.P_DatabaseConnectionString;
-            myConnection.Open();
-            SqlCommand myCommand = new SqlCommand();
-            myCommand.CommandType = CommandType.StoredProcedure;
-            myCommand.CommandText = "Sufferer_num";
-            myCommand.Connection = myConnection;
-            SqlParameter parm = new SqlParameter("@num", SqlDbType.Int, 4);
-            parm.Direction = ParameterDirection.Output;
-            myCommand.Parameters.Add(parm);
-            myCommand.ExecuteNonQuery();
-            string num = myCommand.Parameters["@num"].Value.ToString();
-            myConnection.Close();
-            myConnection.Dispose();
-            myCommand.Dispose();
-            return num;
+            using (SqlConnection myConnection = new SqlConnection())
+            {
+                myConnection.ConnectionString = BasicVar.P_DatabaseConnectionString;
+                myConnection.Open();
+                SqlCommand myCommand = new SqlCommand();
+                myCommand.CommandType = CommandType.StoredProcedure;
+                myCommand.CommandText = "Sufferer_num";
+                myCommand.Connection = myConnection;
+                SqlParameter parm = new SqlParameter("@num", SqlDbType.Int, 4);
+                parm.Direction = ParameterDirection.Output;
+                myCommand.Parameters.Add(parm);
+                myCommand.ExecuteNonQuery();
+                string num = myCommand.Parameters["@num"].Value.ToString();
+                myConnection.Close();
+                myConnection.Dispose();
+                myCommand.Dispose();
+                return num;
+            }
         }
         /// <summary>
         /// 返回新的次数ID
@@ -141,22 +145,24 @@ namespace Lorveto._6.BasicClass
         public static string Times_num()
         {
             //存储过程返回新的次数ID
-            SqlConnection myConnection = new SqlConnection();
-            myConnection.ConnectionString = BasicVar.P_DatabaseConnectionString;
-            myConnection.Open();
-            SqlCommand myCommand = new SqlCommand();
-            myCommand.CommandType = CommandType.StoredProcedure;
-            myCommand.CommandText = "Times_num";
-            myCommand.Connection = myConnection;
-            SqlParameter parm = new SqlParameter("@num", SqlDbType.Int, 4);
-            parm.Direction = ParameterDirection.Output;
-            myCommand.Parameters.Add(parm);
-            myCommand.ExecuteNonQuery();
-            string num = myCommand.Parameters["@num"].Value.ToString();
-            myConnection.Close();
-            myConnection.Dispose();
-            myCommand.Dispose();
-            return num;
+            using (SqlConnection myConnection = new SqlConnection())
+            {
+                myConnection.ConnectionString = BasicVar.P_DatabaseConnectionString;
+                myConnection.Open();
+                SqlCommand myCommand = new SqlCommand();
+                myCommand.CommandType = CommandType.StoredProcedure;
+                myCommand.CommandText = "Times_num";
+                myCommand.Connection = myConnection;
+                SqlParameter parm = new SqlParameter("@num", SqlDbType.Int, 4);
+                parm.Direction = ParameterDirection.Output;
+                myCommand.Parameters.Add(parm);
+                myCommand.ExecuteNonQuery();
+                string num = myCommand.Parameters["@num"].Value.ToString();
+                myConnection.Close();
+                myConnection.Dispose();
+                myCommand.Dispose();
+                return num;
+            }
         }
         /// <summary>
         /// 得到一个字符串变量

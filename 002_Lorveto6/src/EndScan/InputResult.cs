@@ -81,7 +81,7 @@ namespace Lorveto._6.EndScan
         {
             //绑定科室列表
             OfficeDT = BasicClass.DB.GetDatatable("select id,_officename,_itemcount,_ok from _result_office where _userID=" + SqlNumber(SuffererTimesID));
-            listView2.Items.Clear();
+            listView2.Clear();
            
             for (int i = 0; i <= OfficeDT.Rows.Count - 1; i++)
             {
@@ -498,7 +498,7 @@ namespace Lorveto._6.EndScan
 
             // The office update and all item inserts go in one batch inside a transaction, so they
             // are applied together. Run_sqlCommand reports success by returning "ok".
-            string sqltext="Begin Transaction\n";
+            string sqltext="Set XACT_ABORT ON\nBegin Transaction\n";
             sqltext = sqltext + "Update _result_office set _ok=1,_verdict='" + SqlText(textBox1.Text) + "',_date='" + DateTime.Now.ToString() + "',_doctor='" + SqlText(BasicClass.BasicVar.P_LoginUsername) + "',_entity='" + SqlText(_entity) + "' where id=" + SqlNumber(ResultOffice_ID.Text) + "\r\n";
 
             for (int i = 0; i <= dataGridView1.Rows.Count - 1; i++)
@@ -562,7 +562,7 @@ namespace Lorveto._6.EndScan
             }
 
             // Editing rewrites the office summary, doctor and diseases, and sets _ok=1 again.
-            string sqltext = "Begin Transaction\n";
+            string sqltext = "Set XACT_ABORT ON\nBegin Transaction\n";
             sqltext = sqltext + "Update _result_office set _ok=1,_verdict='" + SqlText(textBox1.Text) + "',_date='" + DateTime.Now.ToString() + "',_doctor='" + SqlText(BasicClass.BasicVar.P_LoginUsername) + "',_entity='" + SqlText(_entity) + "' where id=" + SqlNumber(ResultOffice_ID.Text) + "\r\n";
              
             for (int i = 0; i <= dataGridView1.Rows.Count - 1; i++)

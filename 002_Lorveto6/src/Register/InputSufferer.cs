@@ -61,7 +61,7 @@ namespace Lorveto._6.Register
 
         /// <summary>
         /// Saves the visit in one batch: a new person row only on the first visit, then always a
-        /// visit row, wrapped in begin/commit so both land together.
+        /// visit row, wrapped in begin/commit with XACT_ABORT so both land together or neither.
         /// </summary>
         public  void Thread123( )
         {
@@ -69,7 +69,7 @@ namespace Lorveto._6.Register
             // Times must parse as a 16-bit integer, otherwise this throws before any SQL runs.
             int timesi = System.Convert.ToInt16(this.Times);
             string rtn = "";
-            rtn = "Begin Transaction\n";
+            rtn = "Set XACT_ABORT ON\nBegin Transaction\n";
             // Only a first visit (Times == 1) creates the _sufferer_info row; later visits reuse
             // the existing person.
             if (timesi == 1)
@@ -82,21 +82,21 @@ namespace Lorveto._6.Register
 
             rtn = rtn + "Insert into _sufferer_times (_Sufferer_ID,_name,_itemCountID,_itemCountname,_unitGroupID,_unitID,_pay,_ISyuyue,_DR_dengji,_ISmarriage,_time_input,_sex,_Myid,_age,_unitname,_PYJM)";
 
-            // The _DR_dengji column receives Admin, not DR_dengji, and _age receives Age_date
-            // quoted as text.
+            // _age receives Age_date quoted as text.
             rtn = rtn + " values(" + SqlNumber(this.suffererid) + ",'" + SqlText(this.SuffererName) + "','" + SqlText(this.ItemcountID) + "','" + SqlText(this.ItemCountname) + "'," + SqlNumber(this.GroupID)
-                     + "," + SqlNumber(this.UnitID) + ",'" + SqlText(this.PAY) + "'," + SqlNumber(this.ISyuyue) + ",'" + SqlText(Admin) + "','" + SqlText(this.ismarriage) + "','" + DateTime.Now.ToString() + "','"
+                     + "," + SqlNumber(this.UnitID) + ",'" + SqlText(this.PAY) + "'," + SqlNumber(this.ISyuyue) + ",'" + SqlText(this.DR_dengji) + "','" + SqlText(this.ismarriage) + "','" + DateTime.Now.ToString() + "','"
                      + SqlText(this.Sex) + "','" + SqlText(this.timesID) + "','" + SqlText(Age_date) + "','"+SqlText(this.Unitname)+"','"+SqlText(this.PYM)+"')\n";
 
             rtn = rtn + "\n commit transaction";
            
-            // A failure does not throw; the result string is only logged, and the walk-in step
-            // below still runs.
+            // A failure does not throw: Run_sqlCommand shows it, it is logged, and the walk-in step
+            // below does not run for a visit that was not saved.
             string re = BasicClass.DB.Run_sqlCommand(rtn);
             BasicClass.Log.InsLog("增加新体检人员", "预约:" + this.ISyuyue + ",姓名：" + this.SuffererName + ",年龄:" + this.Age_date + ",性别:" + this.Sex + "单位/分组" + this.UnitID + "/" +this.GroupID + ",检查内容:" + this.ItemCountname);
             if (re != "ok")
             {
                 BasicClass.Log.InsLog("严重数据错误", "SQL:" + rtn + "，错误信息:" + re);
+                return;
             }
             // Only walk-ins without an appointment (ISyuyue "0") get lab numbers and department
             // entries here.
@@ -145,7 +145,7 @@ namespace Lorveto._6.Register
             }//将项目组添加到table中
 
             string centerRTN = "";
-            string LogCenter = "Begin Transaction\n";
+            string LogCenter = "Set XACT_ABORT ON\nBegin Transaction\n";
             // Walks every known department and collects the item groups that belong to it, so each
             // department gets at most one result row.
             for (int i = 0; i <= BasicClass.DB_Action.OfficeList.Rows.Count - 1; i++)
@@ -207,8 +207,8 @@ namespace Lorveto._6.Register
             }
             LogCenter = LogCenter + "\n commit transaction";
             BasicClass.Log.InsLog("更新", centerRTN);
-            // As above, failure is only logged; ThreadISOK still goes back to "STOP". An exception
-            // earlier would leave it at "RUN".
+            // A failure here is shown by Run_sqlCommand and logged; ThreadISOK still goes back to
+            // "STOP". An exception earlier would leave it at "RUN".
             string center = BasicClass.DB.Run_sqlCommand(LogCenter);
             if (center != "ok")
             {
