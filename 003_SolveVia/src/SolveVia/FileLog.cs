@@ -29,11 +29,11 @@ namespace SolveVia
                 {
                     if (back != "ok")
                     {
-                        back += "系统无法创建文件，请联系管理员\r\n"+ex.Message.ToString();
+                        back += "系统无法创建文件，请联系管理员\r\n"+ex.Message;
                     }
                     else
                     {
-                        back = "系统无法创建文件，请联系管理员\r\n" + ex.Message.ToString();
+                        back = "系统无法创建文件，请联系管理员\r\n" + ex.Message;
                     }
                 }
             }

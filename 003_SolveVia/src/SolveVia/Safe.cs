@@ -37,7 +37,7 @@ namespace SolveVia
         /// <param name="str">要加密的字符串</param>
         public static string LockStr(string str)
         {
-            return AlrolixASE.AESEncrypt(str, "888", "KEY_PLACEHOLDER1");
+            return AlrolixAES.AESEncrypt(str, "888", "KEY_PLACEHOLDER1");
         }
         /// <summary>
         /// 外部解锁字符串
@@ -45,15 +45,14 @@ namespace SolveVia
         /// <param name="str">要解密的字符串</param>
         public static string UnLockstr(string str)
         {
-            return AlrolixASE.AESDecrypt(str, "8888", "KEY_PLACEHOLDER1");
+            return AlrolixAES.AESDecrypt(str, "8888", "KEY_PLACEHOLDER1");
         }
 
 
         public static string MD5(string sinText)
         {
             MD5CryptoServiceProvider md5provider = new MD5CryptoServiceProvider();
-            string pwd="";
-            pwd=BitConverter.ToString(md5provider.ComputeHash(Encoding.Default.GetBytes(sinText)), 4, 8);
+            string pwd=BitConverter.ToString(md5provider.ComputeHash(Encoding.Default.GetBytes(sinText)), 4, 8);
             pwd = pwd.Replace("-", "");
             return pwd;
         }

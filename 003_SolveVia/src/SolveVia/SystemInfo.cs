@@ -66,8 +66,8 @@ namespace SolveVia
             GlobalMemoryStatusEx(ref meminfo);
             long MemorySize;
             long MemoryLeft;
-            MemorySize = Convert.ToInt64(meminfo.dwTotalPhys.ToString()) / 1024 / 1024;
-            MemoryLeft = Convert.ToInt64(meminfo.dwAvailPhys.ToString()) / 1024 / 1024;
+            MemorySize = Convert.ToInt64(meminfo.dwTotalPhys) / 1024 / 1024;
+            MemoryLeft = Convert.ToInt64(meminfo.dwAvailPhys) / 1024 / 1024;
             return MemorySize.ToString() + "|" + MemoryLeft.ToString();
         }
         /// <summary>
@@ -80,8 +80,8 @@ namespace SolveVia
             GlobalMemoryStatusEx(ref meminfo);
             long MemorySize;
             long MemoryLeft;
-            MemorySize = Convert.ToInt64(meminfo.dwTotalPhys.ToString()) / 1024 / 1024;
-            MemoryLeft = Convert.ToInt64(meminfo.dwAvailPhys.ToString()) / 1024 / 1024;
+            MemorySize = Convert.ToInt64(meminfo.dwTotalPhys) / 1024 / 1024;
+            MemoryLeft = Convert.ToInt64(meminfo.dwAvailPhys) / 1024 / 1024;
             double tmp = MemoryLeft*1.0 / MemorySize * 100.0;
             tmp = Math.Round(tmp, 2);
             return tmp;

@@ -67,9 +67,6 @@ namespace SolveVia
             {
                 back = "FALSE";
             }
-            finally 
-            { 
-            }
             return back;
         }
         public static string readTXT(string _path)

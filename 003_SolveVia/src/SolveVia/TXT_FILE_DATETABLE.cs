@@ -14,7 +14,7 @@ namespace SolveVia
         public static string Write_DATAtoTXT(string _path, DataTable DT)
         {
             string back = "TRUE";
-            string _Count = ""; ;
+            string _Count = "";
             try
             {
                 for(int i=0;i<=DT.Rows.Count-1;i++)
@@ -35,7 +35,6 @@ namespace SolveVia
         /// <param name="_path">文件路径</param>
         public static DataTable Read_TXTtoDatatable(string _path)
         {
-            string back = "TRUE";
             DataTable DT = new DataTable("set");
             string readcout = TXT_FILE.readTXT(_path);
 
@@ -61,7 +60,6 @@ namespace SolveVia
             }
             else//出现异常读取不了
             {
-                back = "FALSE";
                 DT.Columns.Add("Set_name", typeof(string));
                 DT.Columns.Add("Set_Value", typeof(string));
             }

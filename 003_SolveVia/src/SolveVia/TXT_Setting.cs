@@ -10,8 +10,7 @@ namespace SolveVia
              string back=null;
            string sz_ini_path= AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
            sz_ini_path = sz_ini_path + _settingName;
-          DataTable DT=new DataTable();
-           DT= TXT_FILE_DATETABLE.Read_TXTtoDatatable(sz_ini_path);
+          DataTable DT= TXT_FILE_DATETABLE.Read_TXTtoDatatable(sz_ini_path);
             if (DT.Rows.Count >0)
             {
 
@@ -41,8 +40,7 @@ namespace SolveVia
                 // A settings file that is there but can't be read is left as it is, not overwritten
                 // with this one setting.
                 if (TXT_FILE.readTXT(sz_ini_path) == "FALSE") return;
-                DataTable DT = new DataTable();
-                DT = TXT_FILE_DATETABLE.Read_TXTtoDatatable(sz_ini_path);
+                DataTable DT = TXT_FILE_DATETABLE.Read_TXTtoDatatable(sz_ini_path);
                 bool IsHave = false;
                 for (int i = 0; i <= DT.Rows.Count - 1; i++)
                 {
@@ -59,7 +57,7 @@ namespace SolveVia
                     dr[1] = _value.Trim();
                     DT.Rows.Add(dr);                                       
                 }
-                string back= TXT_FILE_DATETABLE.Write_DATAtoTXT(sz_ini_path, DT);
+                TXT_FILE_DATETABLE.Write_DATAtoTXT(sz_ini_path, DT);
             }
         }
     }
