@@ -63,9 +63,6 @@ namespace LISLib
             {
 
             }
-            finally
-            {
-            }
             SqlAdapter.Dispose();
             return ds.Tables["t1"];
 
@@ -101,9 +98,6 @@ namespace LISLib
             catch (SqlException)
             {
 
-            }
-            finally
-            {
             }
             SqlAdapter.Dispose();
             return ds.Tables["t1"];
@@ -147,7 +141,7 @@ namespace LISLib
             catch (SqlException e)
             {
 
-                s = e.Message.ToString();
+                s = e.Message;
             }
             finally
             {
@@ -173,7 +167,7 @@ namespace LISLib
             }
             catch (SqlException e)
             {
-                s = e.Message.ToString();
+                s = e.Message;
             }
             finally
             {
@@ -189,9 +183,7 @@ namespace LISLib
             // Each row gets a constant '_select' column set to 'false'. Rows without an instrument
             // id are left out.
             string sql = "select distinct xmdm as 项目代码,xmmc as 项目名称,f_name as 仪器代码,xmshrm as 拼音简码,'_select'='false'  from tb_xmb,tb_equipment where tb_xmb.F_EQUIPMENT_ID != '' and tb_xmb.f_equipment_id=tb_equipment.f_equipment_id order by xmmc asc";
-            DataTable dt = new DataTable();
-            dt = LISDB.GET_Datatable_LIS(sql);
-            return dt;
+            return LISDB.GET_Datatable_LIS(sql);
         }
 
 
@@ -203,8 +195,7 @@ namespace LISLib
             string sql = "select top 1 F_SPECIAL_NUMBER from TB_SPECIAL_NUMBER where F_special_number like 'B%' order by len(F_SPECIAL_NUMBER) desc, Right(F_SPECIAL_NUMBER, Len(F_SPECIAL_NUMBER) - 1) desc";
 
 
-            DataTable dt = new DataTable();
-            dt = LISDB.GET_Datatable_LIS(sql);
+            DataTable dt = LISDB.GET_Datatable_LIS(sql);
             // The query helper gives null when the LIS database can't be read.
             if (dt == null)
             {
@@ -221,10 +212,9 @@ namespace LISLib
                 _intNum++;
                 _num = "B" + _intNum;
                 sql = "Select 设备代码 from 项目和设备 where 项目代码=@xmdm";
-                DataTable _dtXMSB = new DataTable();
                 // Any "|" characters are removed from the item code before looking up its
                 // instrument.
-                _dtXMSB = LISDB.GET_Datatable_LIS(sql, new SqlParameter[] { new SqlParameter("@xmdm", _xmid.Replace("|", "")) });
+                DataTable _dtXMSB = LISDB.GET_Datatable_LIS(sql, new SqlParameter[] { new SqlParameter("@xmdm", _xmid.Replace("|", "")) });
                 if (_dtXMSB == null || _dtXMSB.Rows.Count == 0)
                 {
                     return "ERRORMESSAGE:读取不到LIS项目" + _xmid.Replace("|", "") + "的仪器";
@@ -251,7 +241,6 @@ namespace LISLib
                 sql += "insert into tb_special_patient_name (f_special_number,f_patient_name,f_flag,F_EQUIPMENT_ID,f_gender,f_birthday)";
                 sql += " values(@num,@name,0,@sbdm,@sex,@age)";
                 sql += "\n commit transaction";
-                sql += "";
 
                 SqlParameter[] _parameters = new SqlParameter[]
                 {
@@ -294,20 +283,14 @@ namespace LISLib
         {
 
 
-            DataTable _dtResult = new DataTable();
             // This query goes to the "_out" connection, not the main LIS connection.
-            _dtResult = GET_Datatable_LIS_OUT("Select 送检标本,项目名称,测试结果,单位,异常标志,正常值范围,项目编号 from _Alrolix where 病案号=@lisnum", new SqlParameter[] { new SqlParameter("@lisnum", (object)LISnum ?? DBNull.Value) });
-            return _dtResult;
+            return GET_Datatable_LIS_OUT("Select 送检标本,项目名称,测试结果,单位,异常标志,正常值范围,项目编号 from _Alrolix where 病案号=@lisnum", new SqlParameter[] { new SqlParameter("@lisnum", (object)LISnum ?? DBNull.Value) });
         }
 
 
 
 
 
-
-    }
-    class LisPlaceholder
-    {
 
     }
 }
