@@ -24,10 +24,10 @@ namespace Lorveto._6
             switch (args[2])
             {
                 case "InputSufferer":
-                    string suffererID = DB.SufererNewID();
+                    string suffererID = DB.SuffererNewID();
                     string timesID = DB.Times_num();
                     new Register.InputSufferer("1", suffererID, args[3], "", args[5], "", "", "", "", "", args[6], "", "0", "0", "0", "0", BasicVar.P_LoginUsername, "",
-                        args[4], "", timesID, "", DB_Action.Get_PYM_Longcher(args[3])).Thread123();
+                        args[4], "", timesID, "", DB_Action.Get_PYM_Longcher(args[3])).SaveVisit();
                     new Register.PrintGuidelines(suffererID, args[3], args[4], (DateTime.Now.Year - Convert.ToInt32(args[5])).ToString(), timesID, "", "").ShowDialog();
                     break;
                 case "InputResult":

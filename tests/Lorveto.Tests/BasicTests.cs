@@ -32,7 +32,7 @@ namespace Lorveto.Tests
             Assert.Equal(new[] { "内科常规", "外科常规", "血常规" }, Column(DB_Action.Xiangmu, "_groupname"));
             Assert.Equal(new[] { "1", "2", "3" }, Column(DB_Action.Itemgroup, "_groupid"));
             Assert.Equal(new[] { "示例公司" }, Column(DB_Action.Unit, "_unitname"));
-            Assert.Equal("1", DB_Action.JC_IsHaveSuffere("李四").Rows[0]["_myid"].ToString());
+            Assert.Equal("1", DB_Action.JC_IsHaveSufferer("李四").Rows[0]["_myid"].ToString());
             Assert.Equal("李四", DB_Action.JC_ISHaveSufferer_times("1").Rows[0]["_name"]);
             Assert.Equal("ZS?", DB_Action.Get_PYM_Longcher("张三丰"));
             Assert.Equal(new[] { "XCG" }, Column(DB_Action.Get_LIS_item(), "项目代码"));
@@ -84,7 +84,7 @@ namespace Lorveto.Tests
             KeyPressEventArgs letter = new KeyPressEventArgs('a');
             CtrlClass.KeyPress_ISnum(null, letter);
             Assert.True(letter.Handled);
-            Assert.Equal("1234567890", CtrlClass.QuanjianTobanjiao("１２３４５ ６７８９０"));
+            Assert.Equal("1234567890", CtrlClass.QuanjiaoTobanjiao("１２３４５ ６７８９０"));
         }
     }
 }

@@ -62,7 +62,7 @@ namespace Lorveto.Tests
             string timesID = DB.Times_num();
             // examinee 1 is there already, so a first visit under that id fails on the key
             List<string> alerts = Ui.Run(() => new Lorveto._6.Register.InputSufferer("1", "1", "钱重号", "", "1990", "", "", "", "", "", "1|3|", "",
-                "0", "0", "0", "0", "张医生", "", "男", "", timesID, "", "QCH").Thread123());
+                "0", "0", "0", "0", "张医生", "", "男", "", timesID, "", "QCH").SaveVisit());
 
             Assert.StartsWith("数据发生错误:", Assert.Single(alerts));
             Assert.Equal(0, Db.Query(Db.Main, "select * from _sufferer_times where _Myid=@p0", timesID).Rows.Count);

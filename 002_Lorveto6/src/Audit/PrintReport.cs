@@ -12,11 +12,11 @@ namespace Lorveto._6.Audit
         /// Holds the numeric visit id. It is used as the key for every query, as the printed id and
         /// inside the barcode text.
         /// </summary>
-        public string  _itemsID ;
-        public PrintReport(string _timesID1)
+        public string  _timesID ;
+        public PrintReport(string timesID)
         {
             InitializeComponent();
-            _itemsID = _timesID1;
+            _timesID = timesID;
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Lorveto._6.Audit
             //获取基本信息
             System.Data.DataTable tmpdt_basicInformation;
             tmpdt_basicInformation = new DataTable ();
-            tmpdt_basicInformation = DB.GetDatatable ("select _name,_age,_sex,_unitname,_jielun from _sufferer_times where _myid="+SqlNumber(_itemsID));
+            tmpdt_basicInformation = DB.GetDatatable ("select _name,_age,_sex,_unitname,_jielun from _sufferer_times where _myid="+SqlNumber(_timesID));
             // When no visit row matches, name, age, sex, unit and conclusions stay empty and the
             // report still renders with blank fields.
             if (tmpdt_basicInformation.Rows.Count > 0)
@@ -90,7 +90,7 @@ namespace Lorveto._6.Audit
             RptNameControl_unit.Text = _unitname_basic;
             TextObject RptNameControl_id;
             RptNameControl_id = (TextObject)PrintReport1.ReportDefinition.ReportObjects[("Text34")];
-            RptNameControl_id.Text = _itemsID ;
+            RptNameControl_id.Text = _timesID ;
             //打印医生
             TextObject RptNameControl_dr;
             RptNameControl_dr = (TextObject)PrintReport1.ReportDefinition.ReportObjects[("Text6")];
@@ -101,7 +101,7 @@ namespace Lorveto._6.Audit
             RptNameControl_tiaoma = (TextObject)PrintReport1.ReportDefinition.ReportObjects[("Text2")];
             // The id is wrapped in asterisks, the start and stop characters a Code 39 barcode font
             // needs.
-            RptNameControl_tiaoma.Text = "*" + _itemsID + "*";
+            RptNameControl_tiaoma.Text = "*" + _timesID + "*";
             TextObject RptCompanyControl = (TextObject)PrintReport1.ReportDefinition.ReportObjects[("Text32")];
             RptCompanyControl.Text = _reportnamestring;
             TextObject RptReportNameControl = (TextObject)PrintReport1.ReportDefinition.ReportObjects[("Text26")];
@@ -175,7 +175,7 @@ namespace Lorveto._6.Audit
         DataTable Get_ResultOffice()
         {
             DataTable dt = new DataTable();
-            dt = DB.GetDatatable("select _officename as 科室名称,_date as 检查时间,_doctor as 检查医生,_verdict as 小结 from _result_office where _userid=" + SqlNumber(_itemsID));
+            dt = DB.GetDatatable("select _officename as 科室名称,_date as 检查时间,_doctor as 检查医生,_verdict as 小结 from _result_office where _userid=" + SqlNumber(_timesID));
             return dt;
 
         }
@@ -183,7 +183,7 @@ namespace Lorveto._6.Audit
         DataTable Get_ResultItem()
         {
             DataTable dt = new DataTable();
-            dt = DB.GetDatatable("select rtrim(_itemname) as 项目名称,_result as 结果,rtrim(_value_unit) as 项目单位,_abnormity as 异常标志,_reference as 参考值,_sample as 标本类型,_officename as 科室名称 from _result_item where _userid=" + SqlNumber(_itemsID));
+            dt = DB.GetDatatable("select rtrim(_itemname) as 项目名称,_result as 结果,rtrim(_value_unit) as 项目单位,_abnormity as 异常标志,_reference as 参考值,_sample as 标本类型,_officename as 科室名称 from _result_item where _userid=" + SqlNumber(_timesID));
             return dt;
         }
 
@@ -195,7 +195,7 @@ namespace Lorveto._6.Audit
             // the viewer's print call starts only a print dialog or job, without any printed
             // result being returned.
             crystalReportViewer1.PrintReport();
-            Upprint(_itemsID);
+            Upprint(_timesID);
         }
 
         private void button2_Click(object sender, EventArgs e)
@@ -203,19 +203,19 @@ namespace Lorveto._6.Audit
             crystalReportViewer1.PrintReport();
             crystalReportViewer1.Dispose();
             PrintReport1.Dispose();
-            Upprint(_itemsID);
+            Upprint(_timesID);
             
             this.Close();
         }
 
-        private void Upprint(string _itemsid)
+        private void Upprint(string _timesid)
         {
             //更新结果单打印时间
             string _drname = (BasicVar.P_LoginUsername ?? "").Replace("'", "''");
             // Quotes in the doctor name are doubled so it stays one SQL string literal. The
             // timestamp uses DateTime's current-culture text, so the database has to be able to
             // parse that format.
-            DB.Run_sqlCommand("update _sufferer_times set _time_print='" + System.DateTime.Now + "',_ISover=1,_DR_print='"+_drname +"' where _Myid=" + SqlNumber(_itemsid));
+            DB.Run_sqlCommand("update _sufferer_times set _time_print='" + System.DateTime.Now + "',_ISover=1,_DR_print='"+_drname +"' where _Myid=" + SqlNumber(_timesid));
         }
 
         //数字编号转为SQL安全文本

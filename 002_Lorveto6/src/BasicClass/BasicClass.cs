@@ -56,9 +56,9 @@ namespace Lorveto._6.BasicClass
         /// </summary>
         public static DataTable GetDatatable(string sql)
         {
-            DataTable myConnection = new DataTable();
-            myConnection = SolveVia.DB.GetDatatable(BasicVar.P_DatabaseConnectionString, sql);
-            return myConnection;
+            DataTable dt = new DataTable();
+            dt = SolveVia.DB.GetDatatable(BasicVar.P_DatabaseConnectionString, sql);
+            return dt;
         }
         /// <summary>
         /// 判断系统中有无给定的登陆用户名
@@ -66,23 +66,23 @@ namespace Lorveto._6.BasicClass
         public static bool ISHaveSystemUser(string user, string pwd)
         {
             bool IsHave = false;
-            DataTable myConnection = new DataTable();
+            DataTable dt = new DataTable();
 
             using (SqlConnection conn = new SqlConnection(BasicVar.P_DatabaseConnectionString))
             using (SqlDataAdapter adapter = new SqlDataAdapter("select * from _user where _loginname=@user and _pwd=@pwd", conn))
             {
                 adapter.SelectCommand.Parameters.AddWithValue("@user", user ?? "");
                 adapter.SelectCommand.Parameters.AddWithValue("@pwd", pwd ?? "");
-                adapter.Fill(myConnection);
+                adapter.Fill(dt);
             }
-            if (myConnection.Rows.Count > 0)
+            if (dt.Rows.Count > 0)
             {
                 IsHave = true;
-                BasicVar.P_LoginPermissions = myConnection.Rows[0]["_qx"].ToString();
+                BasicVar.P_LoginPermissions = dt.Rows[0]["_qx"].ToString();
                 BasicVar.P_LoginUser = user;
-                BasicVar.P_LoginUsername = myConnection.Rows[0]["_Username"].ToString();
-                BasicVar.P_LoginUserOffice = myConnection.Rows[0]["_office"].ToString();
-                BasicVar.P_LoginUserID = myConnection.Rows[0]["id"].ToString();
+                BasicVar.P_LoginUsername = dt.Rows[0]["_Username"].ToString();
+                BasicVar.P_LoginUserOffice = dt.Rows[0]["_office"].ToString();
+                BasicVar.P_LoginUserID = dt.Rows[0]["id"].ToString();
             }
             return IsHave;
         }
@@ -109,7 +109,7 @@ namespace Lorveto._6.BasicClass
             catch (SqlException e)
             {
                 returned = "error";
-                PubForm.ShowAlertWinodws_okButton("数据发生错误", "错误SQL语句：" + sql + "\r\n" + "错误代码：" + e.Message.ToString());
+                PubForm.ShowAlertWindows_okButton("数据发生错误", "错误SQL语句：" + sql + "\r\n" + "错误代码：" + e.Message.ToString());
                 BasicClass.Log.InsLog("【严重】数据插入错误", sql);
             }
             return returned;
@@ -117,7 +117,7 @@ namespace Lorveto._6.BasicClass
         /// <summary>
         /// 返回新的受检者ID号
         /// </summary>
-        public static string SufererNewID()
+        public static string SuffererNewID()
         {
             //存储过程返回新的受检者ID号
             using (SqlConnection myConnection = new SqlConnection())

@@ -25,7 +25,7 @@ namespace Lorveto._6.BasicClass
         /// </summary>
         /// <param name="quanjiao"></param>
         /// <returns></returns>
-        public static string QuanjianTobanjiao(string quanjiao)
+        public static string QuanjiaoTobanjiao(string quanjiao)
         {
             quanjiao = quanjiao.Replace("１", "1").Replace("２", "2").Replace("３", "3").Replace("４", "4").Replace("５","5").Replace("６","6")
                 .Replace("７","7").Replace("８","8");

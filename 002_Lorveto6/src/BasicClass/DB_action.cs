@@ -19,7 +19,7 @@ namespace Lorveto._6.BasicClass
         {
             string sql_ChangePWD = "Update _User set _pwd='" + SqlText(NewPWD) + "'  where id=" + SqlNumber(Userid);
             DB.Run_sqlCommand(sql_ChangePWD);
-            PubForm.ShowAlertWinodws_okButton("密码修改成功");
+            PubForm.ShowAlertWindows_okButton("密码修改成功");
         }
         static DataTable _OfficeList;
         public static DataTable OfficeList
@@ -204,7 +204,7 @@ namespace Lorveto._6.BasicClass
             }
             return _GroupPrintorder;
         }
-        public static DataTable JC_IsHaveSuffere(string _name)
+        public static DataTable JC_IsHaveSufferer(string _name)
         {
             DataTable dt = DB.GetDatatable("Select * from _sufferer_info where _name='" + SqlText(_name) + "'");
             return dt;
@@ -215,7 +215,7 @@ namespace Lorveto._6.BasicClass
             dt = DB.GetDatatable("select * from _sufferer_times where _myid=" + SqlNumber(_ID));
             return dt;
         }
-        public static DataTable FromItemGetInto(string ItemID)
+        public static DataTable FromItemGetInfo(string ItemID)
         {
             DataTable dt = new DataTable();
             dt = DB.GetDatatable("Select * from _item where _item_ID=" + SqlNumber(ItemID));

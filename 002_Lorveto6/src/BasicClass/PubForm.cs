@@ -16,12 +16,12 @@ namespace Lorveto._6.BasicClass
             Lorveto._6.公共窗体.Alert aa = new Lorveto._6.公共窗体.Alert("提示", Count);
             aa.ShowDialog();
         }
-        public static void ShowAlertWinodws_okButton(string Title, string Count)
+        public static void ShowAlertWindows_okButton(string Title, string Count)
         {
             Lorveto._6.公共窗体.alert_OkButton aa = new Lorveto._6.公共窗体.alert_OkButton(Title, Count);
             aa.ShowDialog();
         }
-        public static void ShowAlertWinodws_okButton(string Count)
+        public static void ShowAlertWindows_okButton(string Count)
         {
             Lorveto._6.公共窗体.alert_OkButton aa = new Lorveto._6.公共窗体.alert_OkButton("提示", Count);
             aa.ShowDialog();

@@ -140,7 +140,7 @@ namespace Lorveto._6.EndScan
                     {
                         button1.Visible = false;
                         button2.Visible = true;
-                        BingGrid_EDIT(listView2.Items[i].Tag.ToString());
+                        BindGrid_EDIT(listView2.Items[i].Tag.ToString());
                     }
                     return;
                 }
@@ -164,7 +164,7 @@ namespace Lorveto._6.EndScan
         /// 从数据库绑定检查列表，已经完成科室的录入
         /// </summary>
         /// <param name="ID"></param>
-        private void BingGrid_EDIT(string ID)
+        private void BindGrid_EDIT(string ID)
         {
             textBox1.Text = "";
             listView1.Items.Clear();
@@ -240,7 +240,7 @@ namespace Lorveto._6.EndScan
                     }
                     if (LISJudge == false)
                     {
-                        BasicClass.PubForm.ShowAlertWinodws_okButton("提示，该体检人员部分化验项目结果不全，请检查后再保存。");
+                        BasicClass.PubForm.ShowAlertWindows_okButton("提示，该体检人员部分化验项目结果不全，请检查后再保存。");
                     }
                 }
                 else
@@ -302,20 +302,20 @@ namespace Lorveto._6.EndScan
                 // empty element.
                 for (int i = 0; i <= str.Length - 2; i++)
                 {//从项目组中循环读取内容
-                    DataTable AAA = new DataTable();
-                    AAA = BasicClass.DB_Action.FromItemGetInto(str[i].ToString().Trim());
-                    if (AAA.Rows.Count > 0)
+                    DataTable ItemDT = new DataTable();
+                    ItemDT = BasicClass.DB_Action.FromItemGetInfo(str[i].ToString().Trim());
+                    if (ItemDT.Rows.Count > 0)
                     {
                         DataRow NEWDR = NEWTABLE.NewRow();
-                        NEWDR["_itemname"] = AAA.Rows[0]["_itemName"].ToString().Trim();
-                        NEWDR["_ItemID"] = AAA.Rows[0]["_item_ID"].ToString().Trim();
-                        NEWDR["_result_type"] = AAA.Rows[0]["_result_type"].ToString().Trim();
-                        NEWDR["_value_unit"] = AAA.Rows[0]["_value_unit"].ToString().Trim();
-                        NEWDR["_Ok_result"] = AAA.Rows[0]["_OK_result"].ToString().Trim();
+                        NEWDR["_itemname"] = ItemDT.Rows[0]["_itemName"].ToString().Trim();
+                        NEWDR["_ItemID"] = ItemDT.Rows[0]["_item_ID"].ToString().Trim();
+                        NEWDR["_result_type"] = ItemDT.Rows[0]["_result_type"].ToString().Trim();
+                        NEWDR["_value_unit"] = ItemDT.Rows[0]["_value_unit"].ToString().Trim();
+                        NEWDR["_Ok_result"] = ItemDT.Rows[0]["_OK_result"].ToString().Trim();
                         NEWDR["_result_office_ID"] = Result_office_ID;
                         NEWTABLE.Rows.Add(NEWDR);
                     }
-                    AAA.Dispose();
+                    ItemDT.Dispose();
                 }
 
                 sqlDT.Dispose();
@@ -333,7 +333,7 @@ namespace Lorveto._6.EndScan
         /// <summary>
         /// 运算规则算法，根据带入的基础参数执行计算。
         /// </summary>
-        private void RunRule(string Suanfa, string itemname, string itemResule, string itemUnit, string yichang, string itemCankaozhi,string _itemType,string bingzhong,string Jielun,string JG1,string JG2)
+        private void RunRule(string Suanfa, string itemname, string itemResult, string itemUnit, string yichang, string itemCankaozhi,string _itemType,string bingzhong,string Jielun,string JG1,string JG2)
         {
             // The rule matches only when its test sets this flag. Unknown algorithm names leave it
             // false, so nothing is added.
@@ -341,7 +341,7 @@ namespace Lorveto._6.EndScan
             switch (Suanfa)
             {
                 case "等于":
-                    if (itemResule.Trim() == JG1.Trim())
+                    if (itemResult.Trim() == JG1.Trim())
                     {
                         resultJudge = true;
                     }
@@ -350,7 +350,7 @@ namespace Lorveto._6.EndScan
                     // A non-numeric result or bound throws here and simply means "no match".
                     try
                     {
-                        double a = Convert.ToDouble(itemResule);
+                        double a = Convert.ToDouble(itemResult);
                         double b = Convert.ToDouble(JG1);
                         if (a > b)
                         {
@@ -362,7 +362,7 @@ namespace Lorveto._6.EndScan
                 case "小于":
                     try
                     {
-                        double a = Convert.ToDouble(itemResule);
+                        double a = Convert.ToDouble(itemResult);
                         double b = Convert.ToDouble(JG1);
                         if (a < b)
                         {
@@ -374,7 +374,7 @@ namespace Lorveto._6.EndScan
                 case "区间":
                     try
                     {
-                        double a = Convert.ToDouble(itemResule);
+                        double a = Convert.ToDouble(itemResult);
                         double b = Convert.ToDouble(JG1);
                         double c = Convert.ToDouble(JG2);
                         // Both ends are exclusive. With JG1=3.5 and JG2=5.5, a result of 4.0
@@ -389,7 +389,7 @@ namespace Lorveto._6.EndScan
                 case "包含":
                     // This is an ordinal, case-sensitive substring test. An empty JG1 matches
                     // every result.
-                    if (itemResule.Contains(JG1))
+                    if (itemResult.Contains(JG1))
                     {
                         resultJudge = true;
                     }
@@ -401,7 +401,7 @@ namespace Lorveto._6.EndScan
                 // The rule's conclusion text uses |…| placeholders, which are replaced with this
                 // row's values before the text is shown.
                 Jielun = Jielun.Replace("|结果名称|", itemname);
-                Jielun = Jielun.Replace("|结果|", itemResule);
+                Jielun = Jielun.Replace("|结果|", itemResult);
                 Jielun = Jielun.Replace("|单位|", itemUnit);
                 Jielun = Jielun.Replace("|异常标志|", yichang);
                 Jielun = Jielun.Replace("|标本类型|", _itemType);
@@ -419,11 +419,11 @@ namespace Lorveto._6.EndScan
                     // entries.
                     for (int i = 0; i <= strarr.Length - 2; i++)
                     {
-                        ListViewItem LLL = new ListViewItem();
-                        LLL.Text = strarr[i].Trim();
-                        LLL.Tag = strarr[i].Trim();
-                        LLL.ToolTipText = strarr[i];
-                        listView1.Items.Add(LLL);
+                        ListViewItem DiseaseItem = new ListViewItem();
+                        DiseaseItem.Text = strarr[i].Trim();
+                        DiseaseItem.Tag = strarr[i].Trim();
+                        DiseaseItem.ToolTipText = strarr[i];
+                        listView1.Items.Add(DiseaseItem);
                     }
                 }
                    
@@ -440,15 +440,15 @@ namespace Lorveto._6.EndScan
             // Quotes in the item name are doubled so the name can sit inside the DataTable.Select
             // filter literal.
             DataRow[] DRarr = BasicClass.DB_Action.RuleDatatable.Select("_xmname='" + SqlText(ItemName) + "'");
-            DataTable RULETALBLE = new DataTable();
+            DataTable RULETABLE = new DataTable();
             // Clone copies only the schema. The matching rules are then imported row by row into
             // the new table.
-            RULETALBLE = BasicClass.DB_Action.RuleDatatable.Clone();
+            RULETABLE = BasicClass.DB_Action.RuleDatatable.Clone();
             for (int i = 0; i <= DRarr.Length - 1; i++)
             {
-                RULETALBLE.ImportRow(DRarr[i]);
+                RULETABLE.ImportRow(DRarr[i]);
             }
-            return RULETALBLE;
+            return RULETABLE;
         }
         /// <summary>
         /// 双击结果文字，开始执行小结运算处理。
@@ -462,7 +462,7 @@ namespace Lorveto._6.EndScan
             for (int i = 0; i <= dataGridView1.Rows.Count - 1; i++)
             {
                 string itemname = dataGridView1.Rows[i].Cells["项目名称"].Value.ToString().Trim();
-                string itemResule = dataGridView1.Rows[i].Cells["项目结果"].Value.ToString().Trim();
+                string itemResult = dataGridView1.Rows[i].Cells["项目结果"].Value.ToString().Trim();
                 string itemUnit = dataGridView1.Rows[i].Cells["单位"].Value.ToString().Trim();
                 string yichang = dataGridView1.Rows[i].Cells["异常标志"].Value.ToString().Trim();
                 string itemCankaozhi = dataGridView1.Rows[i].Cells["参考值"].Value.ToString().Trim();
@@ -477,7 +477,7 @@ namespace Lorveto._6.EndScan
                     string JG2 = RuleSql.Rows[j]["_jieguo2"].ToString();
                     string bingzhong = RuleSql.Rows[j]["_bingzhong"].ToString();
                     string Jielun = RuleSql.Rows[j]["_jielun"].ToString();
-                    RunRule(Suanfa, itemname, itemResule, itemUnit, yichang, itemCankaozhi, _itemType, bingzhong, Jielun, JG1, JG2);
+                    RunRule(Suanfa, itemname, itemResult, itemUnit, yichang, itemCankaozhi, _itemType, bingzhong, Jielun, JG1, JG2);
                 }
                 RuleSql.Dispose();
             }
@@ -523,12 +523,12 @@ namespace Lorveto._6.EndScan
            // The completion check runs only after the batch succeeded.
            if (OKTF.ToLower() == "ok")
            {
-               BasicClass.PubForm.ShowAlertWinodws_okButton("写入结果完毕。");
+               BasicClass.PubForm.ShowAlertWindows_okButton("写入结果完毕。");
                ISComplete(label_TJNUM.Text.Trim());
            }
            else
            {
-               BasicClass.PubForm.ShowAlertWinodws_okButton("错误："+OKTF);
+               BasicClass.PubForm.ShowAlertWindows_okButton("错误："+OKTF);
            }
             // Rebinding reloads _ok, so the saved office shows its finished icon and opens in edit
             // mode next time.
@@ -576,7 +576,7 @@ namespace Lorveto._6.EndScan
             string OKTF = BasicClass.DB.Run_sqlCommand(sqltext);
             if (OKTF == "ok")
             {
-                BasicClass.PubForm.ShowAlertWinodws_okButton("修改成功");
+                BasicClass.PubForm.ShowAlertWindows_okButton("修改成功");
             }
         }
         /// <summary>
@@ -606,10 +606,10 @@ namespace Lorveto._6.EndScan
         {
             string str = listBox1.Text.Trim();
 
-            ListViewItem LLL = new ListViewItem();
-            LLL.Text = str;
-            LLL.Tag = str;
-            listView1.Items.Add(LLL);
+            ListViewItem DiseaseItem = new ListViewItem();
+            DiseaseItem.Text = str;
+            DiseaseItem.Tag = str;
+            listView1.Items.Add(DiseaseItem);
             listBox1.Visible = false;
         }
         /// <summary>
@@ -639,11 +639,11 @@ namespace Lorveto._6.EndScan
             if (e.KeyCode == Keys.Return)
             {
                 string str = listBox1.Text.Trim();
-                ListViewItem LLL = new ListViewItem();
-                LLL.Tag = str;
-                LLL.Text = str;
-                LLL.Name = "dd";
-                listView1.Items.Add(LLL);
+                ListViewItem DiseaseItem = new ListViewItem();
+                DiseaseItem.Tag = str;
+                DiseaseItem.Text = str;
+                DiseaseItem.Name = "dd";
+                listView1.Items.Add(DiseaseItem);
                 listBox1.Visible = false;
             }
         }
@@ -676,7 +676,7 @@ namespace Lorveto._6.EndScan
             Retext = BasicClass.DB.Run_sqlCommand("insert into _moban (Mobanoffice,mobancount) values ('" + SqlText(OfficeName.Text.Trim()) + "','" + SqlText(textBox1.Text) + "')");
             if (Retext == "ok")
             {
-                BasicClass.PubForm.ShowAlertWinodws_okButton("新增模板成功。");
+                BasicClass.PubForm.ShowAlertWindows_okButton("新增模板成功。");
             }
             // The template list is reloaded whether or not the insert succeeded.
             BindMoban(OfficeName.Text.Trim());
@@ -693,7 +693,7 @@ namespace Lorveto._6.EndScan
             Retext = BasicClass.DB.Run_sqlCommand("delete from _Moban where id=" + SqlNumber(listBox2.SelectedValue.ToString()));
             if (Retext == "ok")
             {
-                BasicClass.PubForm.ShowAlertWinodws_okButton("删除模板成功。");
+                BasicClass.PubForm.ShowAlertWindows_okButton("删除模板成功。");
             }
             BindMoban(OfficeName.Text.Trim());
         }

@@ -5,22 +5,22 @@ namespace Lorveto._6.Register
 {
     class InputSufferer
     {
-        string Times, suffererid, SuffererName, Suf_time, Age_date, YB_card, ID_card, TEl, Admin,
-          ItemcountID, ItemCountname, GroupID, UnitID, ISyuyue, DR_dengji, ismarriage, PAY, Address, Sex, phtotpath,timesID,Unitname,PYM;
+        string Times, suffererid, SuffererName, Suf_time, Age_date, YB_card, ID_card, Tel, Admin,
+          ItemcountID, ItemCountname, GroupID, UnitID, ISyuyue, DR_dengji, ismarriage, PAY, Address, Sex, photopath,timesID,Unitname,PYM;
 
-        public InputSufferer(string _times, string _sufererID, string _SuffererName, string _Suf_time, string _Age_date,
+        public InputSufferer(string _times, string _suffererID, string _SuffererName, string _Suf_time, string _Age_date,
             string _YB_card, string _ID_card, string _tel, string _Address, string _admin, string _itemCountid, string _ItemCountName,
-            string _groupID, string _unitID, string _pay, string _ISyuyue, string _DR_dengji, string _ISmarriage, string _Sex, string _phtotpath,
-            string _timesID, string _unitIName ,string _PYM)
+            string _groupID, string _unitID, string _pay, string _ISyuyue, string _DR_dengji, string _ISmarriage, string _Sex, string _photopath,
+            string _timesID, string _unitName ,string _PYM)
         {
             this.Times = _times;
-            this.suffererid = _sufererID;
+            this.suffererid = _suffererID;
             this.SuffererName = _SuffererName;
             this.Suf_time = _Suf_time;
             this.Age_date = _Age_date;
             this.YB_card = _YB_card;
             this.ID_card = _ID_card;
-            this.TEl = _tel;
+            this.Tel = _tel;
             this.Admin = _admin;
             this.ItemcountID = _itemCountid;
             this.ItemCountname = _ItemCountName;
@@ -32,9 +32,9 @@ namespace Lorveto._6.Register
             this.Sex = _Sex;
             this.UnitID = _unitID;
             this.Address = _Address;
-            this.phtotpath = _phtotpath;
+            this.photopath = _photopath;
             this.timesID = _timesID;
-            this.Unitname = _unitIName;
+            this.Unitname = _unitName;
             this.PYM = _PYM;
         }
 
@@ -63,7 +63,7 @@ namespace Lorveto._6.Register
         /// Saves the visit in one batch: a new person row only on the first visit, then always a
         /// visit row, wrapped in begin/commit with XACT_ABORT so both land together or neither.
         /// </summary>
-        public  void Thread123( )
+        public  void SaveVisit( )
         {
            
             // Times must parse as a 16-bit integer, otherwise this throws before any SQL runs.
@@ -77,7 +77,7 @@ namespace Lorveto._6.Register
                 rtn = rtn + "Insert into _sufferer_info(_myid,_date,_times,_name,_age_year,_YB_card,_ID_card,_address,_tel,_Admin,_Sex,_PHOTO_PATH,_PYJM) values(" 
                 + SqlNumber(this.suffererid) + ",'" + DateTime.Now.ToString() +
                     "',1,'" + SqlText(this.SuffererName) + "'," + SqlNumber(this.Age_date) + ",'" + SqlText(this.YB_card) + "','" + SqlText(this.ID_card) + "','" + SqlText(this.Address)
-                    + "','" + SqlText(this.TEl) + "','" + SqlText(this.Admin) + "','" + SqlText(this.Sex) + "','" + SqlText(this.phtotpath) + "','"+SqlText(this.PYM)+"')\n";
+                    + "','" + SqlText(this.Tel) + "','" + SqlText(this.Admin) + "','" + SqlText(this.Sex) + "','" + SqlText(this.photopath) + "','"+SqlText(this.PYM)+"')\n";
             }
 
             rtn = rtn + "Insert into _sufferer_times (_Sufferer_ID,_name,_itemCountID,_itemCountname,_unitGroupID,_unitID,_pay,_ISyuyue,_DR_dengji,_ISmarriage,_time_input,_sex,_Myid,_age,_unitname,_PYJM)";
