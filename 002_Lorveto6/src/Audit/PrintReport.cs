@@ -40,9 +40,7 @@ namespace Lorveto._6.Audit
 
             _jielun = "";
             //获取基本信息
-            System.Data.DataTable tmpdt_basicInformation;
-            tmpdt_basicInformation = new DataTable ();
-            tmpdt_basicInformation = DB.GetDatatable ("select _name,_age,_sex,_unitname,_jielun from _sufferer_times where _myid="+SqlNumber(_timesID));
+            DataTable tmpdt_basicInformation = DB.GetDatatable ("select _name,_age,_sex,_unitname,_jielun from _sufferer_times where _myid="+SqlNumber(_timesID));
             // When no visit row matches, name, age, sex, unit and conclusions stay empty and the
             // report still renders with blank fields.
             if (tmpdt_basicInformation.Rows.Count > 0)
@@ -62,7 +60,7 @@ namespace Lorveto._6.Audit
                     // one that does not fit Int16, throws, and the raw column text is printed
                     // instead.
                     int _ageint = System.Convert.ToInt16(_age_basic);
-                    _ageint = System.Convert.ToInt16(System.DateTime.Now.Year.ToString()) - _ageint;
+                    _ageint = System.DateTime.Now.Year - _ageint;
                     _age_basic = _ageint.ToString();
                 }
                 catch
@@ -142,18 +140,14 @@ namespace Lorveto._6.Audit
             //##################################################################
             //#####################生成总检内容Datatable ###########################
             //********    遍历科室结果        ********************          
-            System.Data.DataTable tmpDataTable_ItemOffice;
-            tmpDataTable_ItemOffice = new DataTable();
             // Copy gives each table a fresh owner, so it can be added to the new DataSet. A table
             // that already belongs to another DataSet cannot be added.
-            tmpDataTable_ItemOffice = Get_ResultOffice().Copy();
+            DataTable tmpDataTable_ItemOffice = Get_ResultOffice().Copy();
             tmpDataTable_ItemOffice.TableName = "DataTable1"; //数据表名称设置            
 
 
             //***********  遍历结果明细 ************************
-            System.Data.DataTable tmpDataTable_ItemItems;
-            tmpDataTable_ItemItems = new DataTable();
-            tmpDataTable_ItemItems = Get_ResultItem().Copy();
+            DataTable tmpDataTable_ItemItems = Get_ResultItem().Copy();
             tmpDataTable_ItemItems.TableName = "DataTable2"; //数据表名称设置            
 
             //***********  合并datatable 到 dataset ************
@@ -174,17 +168,13 @@ namespace Lorveto._6.Audit
         //######   获得科室项目小结科室项目小结 ##############
         DataTable Get_ResultOffice()
         {
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable("select _officename as 科室名称,_date as 检查时间,_doctor as 检查医生,_verdict as 小结 from _result_office where _userid=" + SqlNumber(_timesID));
-            return dt;
+            return DB.GetDatatable("select _officename as 科室名称,_date as 检查时间,_doctor as 检查医生,_verdict as 小结 from _result_office where _userid=" + SqlNumber(_timesID));
 
         }
         /// #####   获得项目结果        ###########
         DataTable Get_ResultItem()
         {
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable("select rtrim(_itemname) as 项目名称,_result as 结果,rtrim(_value_unit) as 项目单位,_abnormity as 异常标志,_reference as 参考值,_sample as 标本类型,_officename as 科室名称 from _result_item where _userid=" + SqlNumber(_timesID));
-            return dt;
+            return DB.GetDatatable("select rtrim(_itemname) as 项目名称,_result as 结果,rtrim(_value_unit) as 项目单位,_abnormity as 异常标志,_reference as 参考值,_sample as 标本类型,_officename as 科室名称 from _result_item where _userid=" + SqlNumber(_timesID));
         }
 
         private void button1_Click(object sender, EventArgs e)

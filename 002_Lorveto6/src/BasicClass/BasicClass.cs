@@ -47,7 +47,7 @@ namespace Lorveto._6.BasicClass
             }
             catch (SqlException e)
             {
-                PubForm.ShowAlertWindows("数据库连接发生错误", "不能与数据库通讯，请联系管理员.\r\n" + e.Message.ToString());
+                PubForm.ShowAlertWindows("数据库连接发生错误", "不能与数据库通讯，请联系管理员.\r\n" + e.Message);
             }
             return MyConnection;
         }
@@ -56,9 +56,7 @@ namespace Lorveto._6.BasicClass
         /// </summary>
         public static DataTable GetDatatable(string sql)
         {
-            DataTable dt = new DataTable();
-            dt = SolveVia.DB.GetDatatable(BasicVar.P_DatabaseConnectionString, sql);
-            return dt;
+            return SolveVia.DB.GetDatatable(BasicVar.P_DatabaseConnectionString, sql);
         }
         /// <summary>
         /// 判断系统中有无给定的登陆用户名
@@ -109,7 +107,7 @@ namespace Lorveto._6.BasicClass
             catch (SqlException e)
             {
                 returned = "error";
-                PubForm.ShowAlertWindows_okButton("数据发生错误", "错误SQL语句：" + sql + "\r\n" + "错误代码：" + e.Message.ToString());
+                PubForm.ShowAlertWindows_okButton("数据发生错误", "错误SQL语句：" + sql + "\r\n" + "错误代码：" + e.Message);
                 BasicClass.Log.InsLog("【严重】数据插入错误", sql);
             }
             return returned;
@@ -169,9 +167,8 @@ namespace Lorveto._6.BasicClass
         /// </summary>
         public static string Get_Sql_Return_one_char(string sql)
         {
-            DataTable sjjh = new DataTable();
             //查询序列部分
-            sjjh = Lorveto._6.BasicClass.DB.GetDatatable(sql);
+            DataTable sjjh = Lorveto._6.BasicClass.DB.GetDatatable(sql);
             string returnChar = null;
             if (sjjh.Rows.Count > 0)
             {

@@ -37,35 +37,26 @@ namespace Lorveto._6.BasicClass
         public static DataTable GET_office_item(string OfficeID)
         {
             string sql = "Select _itemname as 项目名称,_item_id as 项目代码,_PY_CODE as 拼音简码,'_select'='false' from _item where _office_id=" + SqlNumber(OfficeID);
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
-            return dt;
+            return DB.GetDatatable(sql);
         }
         public static DataTable Get_office_itemGroup(string OfficeID)
         {
             string sql = "Select _Groupname as 项目组合名称,_groupid as 项目组合代码 from _item_group where _OfficeID=" + SqlNumber(OfficeID);
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
-            return dt;
+            return DB.GetDatatable(sql);
         }
         public static DataTable Get_Item(string ItemID)
         {
             string sql = "Select * from _item where id=" + SqlNumber(ItemID);
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
-            return dt;
+            return DB.GetDatatable(sql);
         }
         public static DataTable Get_LIS_item()
         {
-            DataTable dt = new DataTable();
-            dt = LISLib.LISDB.GetLis_Item();
-            return dt;
+            return LISLib.LISDB.GetLis_Item();
         }
         public static string Get_PYM(string str)
         {
             string sql = "Select f_index from _tb_char_index where f_char='" + SqlText(str.Trim()) + "'";
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
+            DataTable dt = DB.GetDatatable(sql);
             if (dt.Rows.Count > 0)
             {
                 return dt.Rows[0][0].ToString();
@@ -86,8 +77,7 @@ namespace Lorveto._6.BasicClass
         }
         public static string Get_Sql_Return_one_char(string sql)
         {
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
+            DataTable dt = DB.GetDatatable(sql);
             string strResult = null;
             if (dt.Rows.Count > 0)
             {
@@ -120,16 +110,12 @@ namespace Lorveto._6.BasicClass
         public static DataTable GetTaocan()
         {
             string sql = "Select _group_id,_group_name from _big_group order by _show_order,_group_name asc";
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
-            return dt;
+            return DB.GetDatatable(sql);
         }
         public static DataTable GetXiangmu()
         {
             string sql = "Select _groupid,_groupname,_officeID from _item_group order by _print_order,_groupname asc";
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
-            return dt;
+            return DB.GetDatatable(sql);
         }
         private static DataTable Xiangmu_S;
         public static DataTable Xiangmu
@@ -166,9 +152,7 @@ namespace Lorveto._6.BasicClass
         private static DataTable GetUnit()
         {
             string sql = "select _myid,_unitname from _unit order by _myid asc";
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
-            return dt;
+            return DB.GetDatatable(sql);
         }
         private static DataTable _ItemGroup;
         public static DataTable Itemgroup
@@ -189,14 +173,11 @@ namespace Lorveto._6.BasicClass
         private static DataTable GetItemGroup()
         {
             string sql = "select * from _item_group order by _print_order asc";
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable(sql);
-            return dt;
+            return DB.GetDatatable(sql);
         }
         public static string Get_Item_group_print_order(string GroupID)
         {
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable("select _print_order from _item_group where _groupID=" + SqlNumber(GroupID));
+            DataTable dt = DB.GetDatatable("select _print_order from _item_group where _groupID=" + SqlNumber(GroupID));
             string _GroupPrintorder = "0";
             if (dt.Rows.Count > 0)
             {
@@ -206,26 +187,19 @@ namespace Lorveto._6.BasicClass
         }
         public static DataTable JC_IsHaveSufferer(string _name)
         {
-            DataTable dt = DB.GetDatatable("Select * from _sufferer_info where _name='" + SqlText(_name) + "'");
-            return dt;
+            return DB.GetDatatable("Select * from _sufferer_info where _name='" + SqlText(_name) + "'");
         }
         public static DataTable JC_ISHaveSufferer_times(string _ID)
         {
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable("select * from _sufferer_times where _myid=" + SqlNumber(_ID));
-            return dt;
+            return DB.GetDatatable("select * from _sufferer_times where _myid=" + SqlNumber(_ID));
         }
         public static DataTable FromItemGetInfo(string ItemID)
         {
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable("Select * from _item where _item_ID=" + SqlNumber(ItemID));
-            return dt;
+            return DB.GetDatatable("Select * from _item where _item_ID=" + SqlNumber(ItemID));
         }
         public static DataTable GetBingzhong(string PYJM)
         {
-            DataTable dt = new DataTable();
-            dt = DB.GetDatatable("select top 500 name from _Jbbm where jianma like '" + SqlText(PYJM.ToLower()) + "%'");
-            return dt;
+            return DB.GetDatatable("select top 500 name from _Jbbm where jianma like '" + SqlText(PYJM.ToLower()) + "%'");
         }
         static DataTable _ruleDatatable;
         public static DataTable RuleDatatable

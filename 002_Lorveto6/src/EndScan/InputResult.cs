@@ -27,8 +27,7 @@ namespace Lorveto._6.EndScan
         /// </summary>
         private void ReadSuffererMessage()
         {
-            DataTable MyData = new DataTable();
-            MyData = BasicClass.DB_Action.JC_ISHaveSufferer_times(SuffererTimesID);
+            DataTable MyData = BasicClass.DB_Action.JC_ISHaveSufferer_times(SuffererTimesID);
             if (MyData.Rows.Count > 0)
             {
                 label_Name.Text = MyData.Rows[0]["_name"].ToString();
@@ -61,7 +60,7 @@ namespace Lorveto._6.EndScan
                     // The stored value is subtracted from the current year. For example, a stored
                     // 1980 and a current year of 2024 give 44. A blank, non-numeric, or
                     // out-of-Int16 value throws, the exception is swallowed, and 0 is shown.
-                    age = Convert.ToInt16(DateTime.Now.Year.ToString()) - Convert.ToInt16(MyData.Rows[0]["_age"].ToString().Trim());
+                    age = DateTime.Now.Year - Convert.ToInt16(MyData.Rows[0]["_age"].ToString().Trim());
                 }
                 catch
                 { 
@@ -152,8 +151,7 @@ namespace Lorveto._6.EndScan
         /// <param name="Officename"></param>
         private void BindMoban(string Officename)
         {
-            DataTable MyData = new DataTable();
-            MyData = BasicClass.DB.GetDatatable("select id,MobanCOunt from _moban where Mobanoffice='" + SqlText(Officename) + "'");
+            DataTable MyData = BasicClass.DB.GetDatatable("select id,MobanCOunt from _moban where Mobanoffice='" + SqlText(Officename) + "'");
             // Templates display their text, and the selected value is the template id used for
             // deletion.
             listBox2.DisplayMember="MobanCOunt";//设置键值
@@ -168,11 +166,10 @@ namespace Lorveto._6.EndScan
         {
             textBox1.Text = "";
             listView1.Items.Clear();
-            DataTable MyData = new DataTable();
             // The aliases match the grid columns' DataPropertyName values. "id" is aliased to
             // _itemid, so in edit mode the hidden 项目ID column holds the _result_item row id that
             // button2_Click updates by.
-            MyData = BasicClass.DB.GetDatatable("select rtrim(_itemname) as _itemname,rtrim(_result) as _ok_result,rtrim(_value_unit) as _value_unit,_abnormity as _yichang,_reference as _cankao,_sample as _result_type,id as _itemid from _result_item where _officeid=" + SqlNumber(ID));
+            DataTable MyData = BasicClass.DB.GetDatatable("select rtrim(_itemname) as _itemname,rtrim(_result) as _ok_result,rtrim(_value_unit) as _value_unit,_abnormity as _yichang,_reference as _cankao,_sample as _result_type,id as _itemid from _result_item where _officeid=" + SqlNumber(ID));
             dataGridView1.DataSource = MyData;
         }
         /// <summary>
@@ -210,8 +207,7 @@ namespace Lorveto._6.EndScan
                     // and only the first two are read.
                     for (int j = 0; j <= itemArr.Length - 2; j++)
                     {
-                        DataTable LisDA = new DataTable();
-                        LisDA = LISLib.LISDB.UserLISNumGetTJresult(itemArr[j].ToString().Trim());
+                        DataTable LisDA = LISLib.LISDB.UserLISNumGetTJresult(itemArr[j].Trim());
                         if (LisDA != null && LisDA.Rows.Count > 0)
                         {
                             for (int i = 0; i <= LisDA.Rows.Count - 1; i++)
@@ -250,8 +246,7 @@ namespace Lorveto._6.EndScan
                     // skipped.
                     for (int j = 0; j <= itemArr.Length - 2; j++)
                     {
-                        DataTable GroupSql = new DataTable();
-                        GroupSql = FormGroupGetItem(itemArr[j].Trim(), row[0]["id"].ToString().Trim());
+                        DataTable GroupSql = FormGroupGetItem(itemArr[j].Trim(), row[0]["id"].ToString().Trim());
                         for (int i = 0; i <= GroupSql.Rows.Count - 1; i++)
                         {
                             DataRow NEWDR = MyData.NewRow();
@@ -292,8 +287,7 @@ namespace Lorveto._6.EndScan
             NEWTABLE.Columns.Add("_Result_office_ID", typeof(String));
 
 
-            DataTable sqlDT = new DataTable();
-            sqlDT = BasicClass.DB.GetDatatable("select _itemCount from _item_group where _groupID=" + SqlNumber(GroupID));
+            DataTable sqlDT = BasicClass.DB.GetDatatable("select _itemCount from _item_group where _groupID=" + SqlNumber(GroupID));
 
             if (sqlDT.Rows.Count > 0)
             {
@@ -302,8 +296,7 @@ namespace Lorveto._6.EndScan
                 // empty element.
                 for (int i = 0; i <= str.Length - 2; i++)
                 {//从项目组中循环读取内容
-                    DataTable ItemDT = new DataTable();
-                    ItemDT = BasicClass.DB_Action.FromItemGetInfo(str[i].ToString().Trim());
+                    DataTable ItemDT = BasicClass.DB_Action.FromItemGetInfo(str[i].Trim());
                     if (ItemDT.Rows.Count > 0)
                     {
                         DataRow NEWDR = NEWTABLE.NewRow();
@@ -440,10 +433,9 @@ namespace Lorveto._6.EndScan
             // Quotes in the item name are doubled so the name can sit inside the DataTable.Select
             // filter literal.
             DataRow[] DRarr = BasicClass.DB_Action.RuleDatatable.Select("_xmname='" + SqlText(ItemName) + "'");
-            DataTable RULETABLE = new DataTable();
             // Clone copies only the schema. The matching rules are then imported row by row into
             // the new table.
-            RULETABLE = BasicClass.DB_Action.RuleDatatable.Clone();
+            DataTable RULETABLE = BasicClass.DB_Action.RuleDatatable.Clone();
             for (int i = 0; i <= DRarr.Length - 1; i++)
             {
                 RULETABLE.ImportRow(DRarr[i]);
@@ -468,8 +460,7 @@ namespace Lorveto._6.EndScan
                 string itemCankaozhi = dataGridView1.Rows[i].Cells["参考值"].Value.ToString().Trim();
                 string _itemType = dataGridView1.Rows[i].Cells["标本类型"].Value.ToString().Trim();
 
-                DataTable RuleSql = new DataTable();
-                RuleSql = GetRuleDatatable(itemname);
+                DataTable RuleSql = GetRuleDatatable(itemname);
                 for (int j = 0; j <= RuleSql.Rows.Count - 1; j++)
                 {
                     string Suanfa = RuleSql.Rows[j]["_suanfa"].ToString();
@@ -541,8 +532,7 @@ namespace Lorveto._6.EndScan
         /// <param name="TimesID"></param>
         private void ISComplete(string TimesID)
         {
-            DataTable DA = new DataTable();
-            DA = BasicClass.DB.GetDatatable("Select * from _result_office where _ok=0 and _userid=" + SqlNumber(TimesID));
+            DataTable DA = BasicClass.DB.GetDatatable("Select * from _result_office where _ok=0 and _userid=" + SqlNumber(TimesID));
             // The checkup is marked complete only when no office row for this examinee still has
             // _ok=0.
             if (DA.Rows.Count ==0)
@@ -589,8 +579,7 @@ namespace Lorveto._6.EndScan
             if (textBox2.Text != "")
             {
                 listBox1.Visible = true;
-                DataTable RE = new DataTable();
-                RE = BasicClass.DB_Action.GetBingzhong(textBox2.Text.Trim());
+                DataTable RE = BasicClass.DB_Action.GetBingzhong(textBox2.Text.Trim());
                 if (RE.Rows.Count > 0)
                 {
                     listBox1.DataSource = RE;

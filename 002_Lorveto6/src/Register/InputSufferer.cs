@@ -107,7 +107,7 @@ namespace Lorveto._6.Register
                 // Age_date is treated as a birth year and turned into an age, e.g. 2024 - 1980 =
                 // 44; this overwrites the field, so it must come after the inserts that store the
                 // raw value.
-                year = System.Convert.ToInt16(System.DateTime.Now.Year.ToString());
+                year = System.DateTime.Now.Year;
                 age1 = System.Convert.ToInt16(Age_date);
                 ageyear = year - age1;
                 this.Age_date = ageyear.ToString();
@@ -186,7 +186,7 @@ namespace Lorveto._6.Register
                                 SqlText(Unit1) + "','" +
                                 SqlText(sufferername) + "'," +
                                 SqlNumber(Times_ID) + "," +
-                               SqlNumber(BasicClass.DB_Action.Get_Item_group_print_order(LIStable.Rows[j]["itemGroupID"].ToString().Trim()).ToString())+")\n";
+                               SqlNumber(BasicClass.DB_Action.Get_Item_group_print_order(LIStable.Rows[j]["itemGroupID"].ToString().Trim()))+")\n";
 
                                                 
                         }

@@ -149,7 +149,6 @@ namespace Lorveto._6.Register
                 for (i = 0; i <= arydata.Length - 2; i++)
                 {
                     dr = dt.NewRow();
-                    dt2 = new DataTable();
                     dt2 = DB.GetDatatable("select _officename,_groupname,_message from _item_group where _ISneed_requestNote=1 and _groupID=" + SqlNumber(arydata[i]));
                     if (dt2.Rows.Count > 0)
                     {
@@ -160,7 +159,6 @@ namespace Lorveto._6.Register
                     }
                 }
                 dt.TableName = "DataTable1";
-                dt2 = new DataTable();
                 string temp = "0";
                 for (i = 0; i <= TJNUM.Length - 1; i++)
                 {
@@ -176,8 +174,7 @@ namespace Lorveto._6.Register
                 }
                 dt2 = DB.GetDatatable("Select _lisnum as LIS号,_XMname as 项目名称,_age as 年龄,_sex as 性别,_unit as 单位,_name as 姓名,_print_order as 排序,_sufferer_ID as 体检号 from LIS_TJ_NUM where _sufferer_ID=" + SqlNumber(TJNUM));
                 dt2.TableName = "DataTable2";
-                DataTable dt3 = new DataTable();
-                dt3 = dt2.Copy();
+                DataTable dt3 = dt2.Copy();
                 dt3.TableName = "DataTable2";
                 DataSet ds = new DataSet();
                 ds.Tables.Add(dt);
