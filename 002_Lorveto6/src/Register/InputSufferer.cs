@@ -68,8 +68,7 @@ namespace Lorveto._6.Register
            
             // Times must parse as a 16-bit integer, otherwise this throws before any SQL runs.
             int timesi = System.Convert.ToInt16(this.Times);
-            string rtn = "";
-            rtn = "Set XACT_ABORT ON\nBegin Transaction\n";
+            string rtn = "Set XACT_ABORT ON\nBegin Transaction\n";
             // Only a first visit (Times == 1) creates the _sufferer_info row; later visits reuse
             // the existing person.
             if (timesi == 1)
